@@ -47,8 +47,7 @@ namespace ELBEREX.EMREdit
         //获取签收数
         private string GetCount(DateTime dt1, DateTime dt2)
         {
-            // dbType is set only here. GetCallBack and button1_Click read it later, so GetCount
-            // must run first or they see an empty string and build no SQL.
+            // dbType already holds ClientConnectType from the field's initializer; it is read again here.
             if (System.Configuration.ConfigurationManager.AppSettings["ClientConnectType"] != null)
                dbType = System.Configuration.ConfigurationManager.AppSettings["ClientConnectType"].ToString();
             string strSql = string.Empty;
@@ -411,8 +410,8 @@ namespace ELBEREX.EMREdit
             return Ds;
         }
         /// <summary>
-        /// This is empty until GetCount reads the config, and every dbType branch depends on it.
+        /// ClientConnectType, read when the form is created; every dbType branch depends on it.
         /// </summary>
-        private string dbType = string.Empty;
+        private string dbType = System.Configuration.ConfigurationManager.AppSettings["ClientConnectType"] ?? string.Empty;
     }
 }

@@ -8,10 +8,8 @@ using System.Windows.Forms;
 
 using System.Diagnostics;
 
-using ELBEREX.Adapter;
 using ELBEREX.EmrSysDAL;
 using ELBEREX.EmrSysCom;
-using ELBEREX.EMRView;
 using ELBEREX.EMREdit;
 using ELBEREX.EmrSysWebservices;
 
