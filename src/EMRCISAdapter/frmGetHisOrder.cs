@@ -94,8 +94,8 @@ namespace ELBEREX.EMRCISAdapter
                     Process.Start("zyys.exe", EmrSysPubVar.getUserID() + "^" + strInfo);
                 }
                 Environment.CurrentDirectory = @"..";
-                this.Close();
             }
+            this.Close();
         }
 
         bool ELBEREX.EmrSysCom.EMRDynamicFormInterface.LoadForm(bool bModel)

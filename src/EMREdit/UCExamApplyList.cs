@@ -297,7 +297,7 @@ namespace ELBEREX.EMREdit
 
         private void simpleButton1_Click(object sender, EventArgs e)
         {
-            string url = @"http://203.0.113.10/webreport/OpenAPIAction.do?cmd=showlist&un=his&pw=<password>&inpid=" + Uri.EscapeDataString(this.m_CurPatientID ?? "");
+            string url = System.Configuration.ConfigurationManager.AppSettings["ImageReportUrl"] + Uri.EscapeDataString(this.m_CurPatientID ?? "");
 
             try
             {

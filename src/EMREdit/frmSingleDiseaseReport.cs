@@ -51,6 +51,10 @@ namespace ELBEREX.EMREdit
         /// </summary>
         private void frmSingleDiseaseReport_Load(object sender, EventArgs e)
         {
+            // 选择报告日期: the 30 days up to today, newest first, named as the report files are.
+            for (int i = 0; i < 30; i++)
+                toolStripComboBox1.Items.Add(DateTime.Today.AddDays(-i).ToString("yyyy-MM-dd"));
+
             dtColumns = new DataTable();
             dtColumns.Columns.Add("Caption", typeof(string));
             dtColumns.Columns.Add("FieldName", typeof(string));
@@ -236,8 +240,7 @@ namespace ELBEREX.EMREdit
 
         private void 导入至EXCELToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            
-
+            button3_Click(sender, e);
         }
 
         /// <summary>
