@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using ELBEREX.EmrSysCom;
-using EmrSysWebservices;
+using ELBEREX.EmrSysWebservices;
 
 namespace ELBEREX.EMRCISAdapter
 {
@@ -20,8 +20,8 @@ namespace ELBEREX.EMRCISAdapter
             };
             //获取病人检验信息索引号
             string retstr = EmrSysWebservicesUse.myEmrGenralStr(obj);
-            // When the service returns null, the form stays hidden and is never closed, so
-            // ShowDialog keeps waiting.
+            // When the service returns null, nothing is started and the form closes at once, so
+            // ShowDialog returns.
             if (retstr != null) {
                 Process[] processes;
                 //先删除原有的检验指针进程
@@ -57,8 +57,8 @@ namespace ELBEREX.EMRCISAdapter
                 }
                 //切回原目录
                 Environment.CurrentDirectory = "..";
-                Close();
             }
+            Close();
         }
 
         #region EMRDynamicFormInterface 成员

@@ -5,7 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 
-using EmrSysWebservices;
+using ELBEREX.EmrSysWebservices;
 
 using ELBEREX.EmrSysCom;
 using ELBEREX.EmrSysDAL;
@@ -49,7 +49,9 @@ namespace ELBEREX.EMREdit
         DataTable dt = new DataTable();
         private void frmFollowAppointment_Load(object sender, EventArgs e)
         {
-
+            // 选择报告日期: the 30 days up to today, newest first, named as the report files are.
+            for (int i = 0; i < 30; i++)
+                toolStripComboBox1.Items.Add(DateTime.Today.AddDays(-i).ToString("yyyy-MM-dd"));
         }
 
         /// <summary>
@@ -163,7 +165,8 @@ namespace ELBEREX.EMREdit
         }
 
         private void 导入至EXCELToolStripMenuItem_Click(object sender, EventArgs e)
-        { 
+        {
+            button3_Click(sender, e);
         }
 
         private void ClearTable()

@@ -3,7 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using ELBEREX.EmrSysCom;
 using ELBEREX.EmrSysDAL;
-using EmrSysWebservices;
+using ELBEREX.EmrSysWebservices;
 using System.Web.Services;
 
 namespace ELBEREX.MRCATALOGWS
