@@ -551,29 +551,29 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
        ,COL0838       ,COL0839       ,COL0841       ,COL0842       ,COL0844       ,COL0845       ,COL0846       ,COL0847       ,COL0848       ,COL0850       ,COL0852       ,COL0854       ,COL0856
        ,COL0857       ,COL0860       ,COL0861       ,COL0862       ,COL0863       ,COL0866,FLAG) VALUES ('";
                         strSql = strSql + IL_BRXH + "','" + SqlText(visitRow["COL0801"]) + "','" + SqlText(visitRow["COL0802"]) + "',"
-                               + (visitRow["COL0803"] == DBNull.Value ? "0" : (visitRow["COL0803"])) + "," + (visitRow["COL0804"] == DBNull.Value ? "0" : (visitRow["COL0804"])) + ",'";
-                        if (dbType == "SQLSERVER") strSql = strSql + (visitRow["COL0805"] == DBNull.Value ? "" : (visitRow["COL0805"]));
+                               + (visitRow["COL0803"] == DBNull.Value ? "0" : (visitRow["COL0803"])) + "," + (visitRow["COL0804"] == DBNull.Value ? "0" : (visitRow["COL0804"])) + ",";
+                        if (dbType == "SQLSERVER") strSql = strSql + "'" + (visitRow["COL0805"] == DBNull.Value ? "" : (visitRow["COL0805"])) + "'";
                         if (dbType == "ORACLE") strSql = strSql + "to_date('" + (visitRow["COL0805"] == DBNull.Value ? "" : (visitRow["COL0805"])) + "','YYYY-MM-DD HH24:MI:SS')";
-                        strSql = strSql + "','" + SqlText(visitRow["COL0806"] == DBNull.Value ? "0" : (visitRow["COL0806"])) + "','"
+                        strSql = strSql + ",'" + SqlText(visitRow["COL0806"] == DBNull.Value ? "0" : (visitRow["COL0806"])) + "','"
                                + SqlText(visitRow["COL0807"] == DBNull.Value ? "0" : (visitRow["COL0807"])) + "','" + SqlText(visitRow["COL0809"] == DBNull.Value ? "0" : (visitRow["COL0809"])) + "','"
                                + SqlText(visitRow["COL0810"] == DBNull.Value ? "0" : (visitRow["COL0810"])) + "','" + SqlText(visitRow["COL0811"]) + "','" + SqlText(visitRow["COL0812"] == DBNull.Value ? "" : (visitRow["COL0812"])) + "','"
                                + SqlText(visitRow["COL0813"]) + "','" + SqlText(visitRow["COL0814"]) + "','" + SqlText(visitRow["COL0815"]) + "','" + SqlText(visitRow["COL0816"]) + "','" + SqlText(visitRow["COL0817"] == DBNull.Value ? "0" : (visitRow["COL0817"])) + "','"
                                + SqlText(visitRow["COL0818"]) + "','" + SqlText(visitRow["COL0819"]) + "'," + (visitRow["COL0820"] == DBNull.Value ? "null" : (visitRow["COL0820"])) + ", " + (visitRow["COL0821"] == DBNull.Value ? "null" : (visitRow["COL0821"])) + ","
                                + (visitRow["COL0822"] == DBNull.Value ? "0" : (visitRow["COL0822"])) + "," + (visitRow["COL0823"] == DBNull.Value ? "0" : (visitRow["COL0823"])) + "," + (visitRow["COL0824"] == DBNull.Value ? "0" : (visitRow["COL0824"])) + ",'" + SqlText(visitRow["COL0825"])
                                + "'," + (((visitRow["COL0826"]).ToString() == "－") || visitRow["COL0826"] == DBNull.Value ? "0" : (visitRow["COL0826"])) + "," + (visitRow["COL0827"] == DBNull.Value ? "0" : (visitRow["COL0827"])) + ",'" + SqlText(visitRow["COL0828"]) + "','"
-                               + SqlText(visitRow["COL0829"]) + "','" + SqlText(visitRow["COL0834"]) + "','" + SqlText(visitRow["COL0835"]) + "','" + SqlText(visitRow["COL0836"]) + "','" + SqlText(visitRow["COL0837"]) + "','" + SqlText(visitRow["COL0838"]) + "','" + SqlText(visitRow["COL0839"]) + "', '";
-                        if (dbType == "SQLSERVER") strSql = strSql + (visitRow["COL0841"] == DBNull.Value ? "" : visitRow["COL0841"]);
+                               + SqlText(visitRow["COL0829"]) + "','" + SqlText(visitRow["COL0834"]) + "','" + SqlText(visitRow["COL0835"]) + "','" + SqlText(visitRow["COL0836"]) + "','" + SqlText(visitRow["COL0837"]) + "','" + SqlText(visitRow["COL0838"]) + "','" + SqlText(visitRow["COL0839"]) + "', ";
+                        if (dbType == "SQLSERVER") strSql = strSql + "'" + (visitRow["COL0841"] == DBNull.Value ? "" : visitRow["COL0841"]) + "'";
                         if (dbType == "ORACLE") strSql = strSql + "to_date('" + (visitRow["COL0841"] == DBNull.Value ? "" : visitRow["COL0841"]) + "','YYYY-MM-DD HH24:MI:SS')";
-                        strSql = strSql + "','" + SqlText(visitRow["COL0842"]) + "','" + SqlText(visitRow["COL0844"] == DBNull.Value ? "" : (visitRow["COL0844"])) + "','";
-                        if (dbType == "SQLSERVER") strSql = strSql + (visitRow["COL0845"] == DBNull.Value ? "" : (visitRow["COL0845"]));
+                        strSql = strSql + ",'" + SqlText(visitRow["COL0842"]) + "','" + SqlText(visitRow["COL0844"] == DBNull.Value ? "" : (visitRow["COL0844"])) + "',";
+                        if (dbType == "SQLSERVER") strSql = strSql + "'" + (visitRow["COL0845"] == DBNull.Value ? "" : (visitRow["COL0845"])) + "'";
                         if (dbType == "ORACLE") strSql = strSql + "to_date('" + (visitRow["COL0845"] == DBNull.Value ? "" : (visitRow["COL0845"])) + "','YYYY-MM-DD HH24:MI:SS')";
-                        strSql = strSql + "'," + (visitRow["COL0846"] == DBNull.Value ? "0" : (visitRow["COL0846"])) + ",'" + SqlText(visitRow["COL0847"]) + "','";
-                        if (dbType == "SQLSERVER") strSql = strSql + (visitRow["COL0848"] == DBNull.Value ? "" : (visitRow["COL0848"]));
+                        strSql = strSql + "," + (visitRow["COL0846"] == DBNull.Value ? "0" : (visitRow["COL0846"])) + ",'" + SqlText(visitRow["COL0847"]) + "',";
+                        if (dbType == "SQLSERVER") strSql = strSql + "'" + (visitRow["COL0848"] == DBNull.Value ? "" : (visitRow["COL0848"])) + "'";
                         if (dbType == "ORACLE") strSql = strSql + "to_date('" + (visitRow["COL0848"] == DBNull.Value ? "" : (visitRow["COL0848"])) + "','YYYY-MM-DD HH24:MI:SS')";
-                        strSql = strSql + "','";
-                        if (dbType == "SQLSERVER") strSql = strSql + (visitRow["COL0850"] == DBNull.Value ? "" : (visitRow["COL0850"]));
+                        strSql = strSql + ",";
+                        if (dbType == "SQLSERVER") strSql = strSql + "'" + (visitRow["COL0850"] == DBNull.Value ? "" : (visitRow["COL0850"])) + "'";
                         if (dbType == "ORACLE") strSql = strSql + "to_date('" + (visitRow["COL0850"] == DBNull.Value ? "" : (visitRow["COL0850"])) + "','YYYY-MM-DD HH24:MI:SS')";
-                        strSql = strSql + "'," + (visitRow["COL0852"] == DBNull.Value ? "null" : (visitRow["COL0852"])) + "," + (visitRow["COL0854"] == DBNull.Value ? "0" : (visitRow["COL0854"])) + ",'" + SqlText(visitRow["COL0856"] == DBNull.Value ? "0" : (visitRow["COL0856"])) + "','"
+                        strSql = strSql + "," + (visitRow["COL0852"] == DBNull.Value ? "null" : (visitRow["COL0852"])) + "," + (visitRow["COL0854"] == DBNull.Value ? "0" : (visitRow["COL0854"])) + ",'" + SqlText(visitRow["COL0856"] == DBNull.Value ? "0" : (visitRow["COL0856"])) + "','"
                                + SqlText(visitRow["COL0857"] == DBNull.Value ? "0" : (visitRow["COL0857"])) + "'," + (visitRow["COL0860"] == DBNull.Value ? "0" : (visitRow["COL0860"])) + "," + (visitRow["COL0861"] == DBNull.Value ? "0" : (visitRow["COL0861"])) + "," + (visitRow["COL0862"] == DBNull.Value ? "0" : (visitRow["COL0862"])) + "," + (visitRow["COL0863"] == DBNull.Value ? "0" : (visitRow["COL0863"])) + ","
                                + (visitRow["COL0866"] == DBNull.Value ? "0" : (visitRow["COL0866"])) + ",0)";
                         ExcuteDBSql("HISConnect", strSql);
@@ -670,10 +670,10 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
                         if (dbType == "ORACLE") strSql += "BAJK11";
                         strSql = strSql + "(KEY1101,KEY1102,COL1101,COL1103,COL1105,COL1107,COL1108,COL1109,COL1110)"
                                 + "VALUES ('"+ IL_BRXH + "','" 
-                                + SqlText(operRow["operation_no"]) + "','";
-                        if (dbType == "SQLSERVER") strSql = strSql + (operRow["operating_date"]);
+                                + SqlText(operRow["operation_no"]) + "',";
+                        if (dbType == "SQLSERVER") strSql = strSql + "'" + (operRow["operating_date"]) + "'";
                         if (dbType == "ORACLE") strSql = strSql + "to_date('" + (operRow["operating_date"] == DBNull.Value ? "" : operRow["operating_date"]) + "','YYYY-MM-DD HH24:MI:SS')";
-                        strSql = strSql + "','" + SqlText(operRow["operation_code"] == DBNull.Value ? "0" : (operRow["operation_code"])) + "','" 
+                        strSql = strSql + ",'" + SqlText(operRow["operation_code"] == DBNull.Value ? "0" : (operRow["operation_code"])) + "','" 
                                 + SqlText(operRow["wound_grade"]) + "','" + SqlText(operRow["operator"]) + "','" + SqlText(operRow["first_assistant"]) + "','" 
                                 + SqlText(operRow["second_assistant"]) + "','" + SqlText(operRow["anesthesia_doctor"]) + "')";
                         try
