@@ -1,0 +1,14 @@
+#!/bin/bash
+# Brings up what the screens need on this machine, in place of the hospital's servers: the build,
+# PostgreSQL with the EMR and HIS databases (stubs/OracleStandIn), the EMR web service stand-in
+# (stubs/EmrSysWebservice) and the kit folder kit/ that the screens run from (stubs/his).
+# The databases are made anew when they are missing, or always with: up.sh fresh
+set -e
+cd "$(dirname "$0")/.."
+dotnet build -c Release src/ELBEREX.Emr.csproj -nologo -v q
+pg_ctlcluster 15 main status >/dev/null 2>&1 || pg_ctlcluster 15 main start
+if [ "$1" = fresh ] || ! runuser -u postgres -- psql -Atc "select 1 from pg_database where datname = 'his'" | grep -q 1; then
+    bash stubs/OracleStandIn/setup-db.sh
+fi
+bash stubs/EmrSysWebservice/start.sh
+bash stubs/his/kit.sh src/bin/Release/net48 kit
