@@ -11,7 +11,7 @@ namespace ELBEREX.Emr.Tests
 
         public MrStatusTests()
         {
-            Db.Exec("delete from goal_setting_table; delete from pat_visit; delete from pat_master_index");
+            Db.Exec("delete from goal_setting_table where settingmodule = 'MRCATALOG'; delete from pat_visit where patient_id = 'S1'; delete from pat_master_index where patient_id = 'S1'");
             Db.Exec("insert into pat_master_index(patient_id, name, inp_no) values ('S1', '李四', 'Z100')");
             Db.Exec("insert into pat_visit(patient_id, visit_id, discharge_date_time, mr_doctor_part_status, mr_nurse_part_status, mr_back_man, mr_back_date_time) values ('S1', 2, @p0, 1, 3, '王五', @p0)", new DateTime(2026, 11, 2));
         }
