@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Configuration;
 using System.Reflection;
 using System.Windows.Forms;
@@ -69,13 +68,18 @@ namespace ELBEREX.Emr.Tests
             foreach (Form form in Application.OpenForms) yield return form;
         }
 
-        /// <summary>Sets one session value (App.config appSettings) for the run.</summary>
+        /// <summary>
+        /// Sets one session value (App.config appSettings) for the run. Mono builds a new
+        /// AppSettings collection from the loaded configuration at each read, so the value goes
+        /// into that configuration's appSettings section.
+        /// </summary>
         public static void Session(string key, string value)
         {
-            NameValueCollection settings = ConfigurationManager.AppSettings;
-            PropertyInfo readOnly = typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", Any);
-            readOnly.SetValue(settings, false, null);
-            settings.Set(key, value);
+            object system = typeof(ConfigurationManager).GetField("configSystem", Any).GetValue(null);
+            Configuration config = (Configuration)system.GetType().GetProperty("Configuration", Any).GetValue(system, null);
+            KeyValueConfigurationCollection settings = config.AppSettings.Settings;
+            settings.Remove(key);
+            settings.Add(key, value);
         }
     }
 }

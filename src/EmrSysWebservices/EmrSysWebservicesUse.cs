@@ -1,6 +1,8 @@
+using System;
 using System.Configuration;
 using System.Data;
 using System.ServiceModel;
+using System.Threading;
 
 namespace ELBEREX.EmrSysWebservices
 {
@@ -11,8 +13,16 @@ namespace ELBEREX.EmrSysWebservices
     {
         private static ChannelFactory<IEmrSysWebservice> factory;
 
+        // Mono's WCF client completes its HTTP request through the caller's SynchronizationContext:
+        // on the WinForms UI thread, which is blocked waiting for that request, a call then hangs
+        // until its timeout. Each call runs without one; CloseChannel puts the caller's back.
+        [ThreadStatic]
+        private static SynchronizationContext callerContext;
+
         private static IEmrSysWebservice OpenChannel()
         {
+            callerContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             if (factory == null)
             {
                 string url = ConfigurationManager.AppSettings["EmrSysWebservicesUrl"];
@@ -24,8 +34,15 @@ namespace ELBEREX.EmrSysWebservices
         private static void CloseChannel(IEmrSysWebservice channel)
         {
             ICommunicationObject comm = (ICommunicationObject)channel;
-            if (comm.State == CommunicationState.Faulted) comm.Abort();
-            else comm.Close();
+            try
+            {
+                if (comm.State == CommunicationState.Faulted) comm.Abort();
+                else comm.Close();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(callerContext);
+            }
         }
 
         public static string myEmrGenralStr(object[] args)
