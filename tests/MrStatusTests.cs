@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
 using ELBEREX.MRCATALOGWS;
 using Xunit;
@@ -14,6 +15,7 @@ namespace ELBEREX.Emr.Tests
             Db.Exec("delete from goal_setting_table where settingmodule = 'MRCATALOG'; delete from pat_visit where patient_id = 'S1'; delete from pat_master_index where patient_id = 'S1'");
             Db.Exec("insert into pat_master_index(patient_id, name, inp_no) values ('S1', '李四', 'Z100')");
             Db.Exec("insert into pat_visit(patient_id, visit_id, discharge_date_time, mr_doctor_part_status, mr_nurse_part_status, mr_back_man, mr_back_date_time) values ('S1', 2, @p0, 1, 3, '王五', @p0)", new DateTime(2026, 11, 2));
+            Db.ExecHis("delete from bajk08 where col0801 = 'Z100'");
         }
 
         public void Dispose()
@@ -66,6 +68,19 @@ namespace ELBEREX.Emr.Tests
             Ui.Get<Control>(form, "txtINP_NO_ALIAS").Text = "B-7";
             Assert.Equal(new[] { "标记成功！" }, Ui.Answer(() => Ui.Click(form, "btnSign_Click")));
             Assert.Equal("B-7", Db.Query("select inp_no_alias from pat_visit where patient_id = 'S1'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void TransferAsksTheServiceToWriteTheVisitToHis()
+        {
+            form.Show();
+            Assert.Equal(new[] { "未查询出该病历,请重新确认查询！" }, Ui.Answer(() => Ui.Click(form, "btnOpen_Click")));
+            Query("Z100");
+            Assert.Equal(new[] { "转移成功！" }, Ui.Answer(() => Ui.Click(form, "btnOpen_Click")));
+            DataTable rows = Db.QueryHis("select col0802, col0804 from bajk08 where col0801 = 'Z100'");
+            Assert.Single(rows.Rows);
+            Assert.Equal("李四", rows.Rows[0][0]);
+            Assert.Equal(2m, rows.Rows[0][1]);
         }
     }
 }

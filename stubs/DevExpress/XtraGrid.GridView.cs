@@ -419,8 +419,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal void GridCurrentCellChanged()
         {
             DataGridView g = Grid;
-            if (g == null || busy) return;
-            SetFocused(g.CurrentCell != null ? g.CurrentCell.RowIndex : GridControl.InvalidRowHandle);
+            // The DataGridView drops its current cell by itself (as when a shown form's binding
+            // context reaches it); a user only moves it to a row, so the focused row stays.
+            if (g == null || busy || g.CurrentCell == null) return;
+            SetFocused(g.CurrentCell.RowIndex);
         }
 
         internal void HeaderClicked(int columnIndex)
