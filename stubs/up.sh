@@ -1,7 +1,8 @@
 #!/bin/bash
 # Brings up what the screens need on this machine, in place of the hospital's servers: the build,
 # PostgreSQL with the EMR and HIS databases (stubs/OracleStandIn), the EMR web service stand-in
-# (stubs/EmrSysWebservice) and the kit folder kit/ that the screens run from (stubs/his).
+# (stubs/EmrSysWebservice), the kit folder kit/ that the screens run from (stubs/his) and, where
+# CUPS is installed, the printer (stubs/printer.sh).
 # The databases are made anew when they are missing, or always with: up.sh fresh
 set -e
 cd "$(dirname "$0")/.."
@@ -12,3 +13,4 @@ if [ "$1" = fresh ] || ! runuser -u postgres -- psql -Atc "select 1 from pg_data
 fi
 bash stubs/EmrSysWebservice/start.sh
 bash stubs/his/kit.sh src/bin/Release/net48 kit
+if command -v cupsd >/dev/null; then bash stubs/printer.sh; fi

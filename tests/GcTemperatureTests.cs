@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using ELBEREX.EmrTemperature;
@@ -101,6 +103,18 @@ namespace ELBEREX.Emr.Tests
             Assert.Equal("36.8", Db.Query(at, "T2", "体温", Day, Day.AddHours(14)).Rows[0][0]);
             Assert.Equal("2", Db.Query(at, "T3", "大便", Day, Day.AddHours(2)).Rows[0][0]);
             Assert.Equal(6, Count("select 1 from vital_signs_rec"));
+        }
+
+        [Fact]
+        public void PrintSendsTheSheetToThePrinter()
+        {
+            // stubs/printer.sh: the default printer writes each job to this file.
+            string printed = "/tmp/emr-print/out.ps";
+            File.Delete(printed);
+            Choose("全部", 3);
+            Ui.Click(form, "spbtnPrint_Click");
+            for (int i = 0; i < 200 && !(File.Exists(printed) && new FileInfo(printed).Length > 0); i++) Thread.Sleep(100);
+            Assert.StartsWith("%!PS", File.ReadAllText(printed));
         }
     }
 }
