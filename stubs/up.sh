@@ -10,6 +10,8 @@ dotnet build -c Release src/ELBEREX.Emr.csproj -nologo -v q
 pg_ctlcluster 15 main status >/dev/null 2>&1 || pg_ctlcluster 15 main start
 if [ "$1" = fresh ] || ! runuser -u postgres -- psql -Atc "select 1 from pg_database where datname = 'his'" | grep -q 1; then
     bash stubs/OracleStandIn/setup-db.sh
+    # The web service stand-in's pooled connections went with the old databases.
+    pkill -f EmrSysWebservice.exe && sleep 1 || true
 fi
 bash stubs/EmrSysWebservice/start.sh
 bash stubs/his/kit.sh src/bin/Release/net48 kit
