@@ -187,7 +187,7 @@ namespace ELBEREX.Emr.Tests
 
         public ReportDateTests()
         {
-            Db.Exec("delete from mr_work_path; insert into mr_work_path(ip_addr) values ('10.0.0.5')");
+            Db.Exec("delete from mr_work_path; insert into mr_work_path(ip_addr) values ('127.0.0.1')");
             DataSet report = new DataSet();
             DataTable table = report.Tables.Add("REPORT");
             table.Columns.Add("PATIENT_ID");
@@ -225,9 +225,9 @@ namespace ELBEREX.Emr.Tests
                 Assert.Equal(4, runs.Count);
                 foreach (List<string> run in runs) Assert.EndsWith(program, run[0].Replace('\\', '/'));
                 string connect = string.Join("\n", runs[0]), disconnect = string.Join("\n", runs[1]);
-                Assert.Contains(@"\10.0.0.5", connect);
+                Assert.Contains(@"\127.0.0.1", connect);
                 Assert.Contains("/user:report", connect.Replace("\"", ""));
-                Assert.Contains(@"\10.0.0.5", disconnect);
+                Assert.Contains(@"\127.0.0.1", disconnect);
                 Assert.Contains("/delete", disconnect);
             }
         }
