@@ -129,17 +129,26 @@ namespace ELBEREX.Emr.Tests
             Assert.Equal(Array.ConvertAll(args, a => "arg: " + a), record.GetRange(2, record.Count - 2).ToArray());
         }
 
-        [Fact]
-        public void OrderFormFetchesZyysAndStartsItWithTheIndexNumber()
+        /// <summary>
+        /// Runs an order form for a visit with an index number: ftp.exe runs in the folder it lays
+        /// out, then the fetched program starts there with the argument.
+        /// </summary>
+        private void AssertOrderFormRun(Form form, string folder, string program, string arg)
         {
             Db.ExecHis("insert into lab_index(patient_id, visit_id, x_exam_no) values ('P0001', 1, 'X778')");
-            using (frmGetHisOrder form = new frmGetHisOrder())
+            using (form)
                 Assert.True(LoadFormReturns(form));
             Assert.Equal(KitRun.Folder, Environment.CurrentDirectory);
             List<List<string>> runs = kit.Records(2);
             Assert.Equal(2, runs.Count);
-            AssertRun(runs[0], "zyys", "/zyys/ftp.exe");
-            AssertRun(runs[1], "zyys", "/zyys/zyys.exe", "DOC01^X778");
+            AssertRun(runs[0], folder, "/" + folder + "/ftp.exe");
+            AssertRun(runs[1], folder, "/" + folder + "/" + program, arg);
+        }
+
+        [Fact]
+        public void OrderFormFetchesZyysAndStartsItWithTheIndexNumber()
+        {
+            AssertOrderFormRun(new frmGetHisOrder(), "zyys", "zyys.exe", "DOC01^X778");
         }
 
         [Fact]
@@ -155,14 +164,7 @@ namespace ELBEREX.Emr.Tests
         [Fact]
         public void NurseOrderFormFetchesBqglAndStartsItWithTheUser()
         {
-            Db.ExecHis("insert into lab_index(patient_id, visit_id, x_exam_no) values ('P0001', 1, 'X778')");
-            using (frmGetHisNurseOrder form = new frmGetHisNurseOrder())
-                Assert.True(LoadFormReturns(form));
-            Assert.Equal(KitRun.Folder, Environment.CurrentDirectory);
-            List<List<string>> runs = kit.Records(2);
-            Assert.Equal(2, runs.Count);
-            AssertRun(runs[0], "bqxt", "/bqxt/ftp.exe");
-            AssertRun(runs[1], "bqxt", "/bqxt/bqgl.exe", "DOC01");
+            AssertOrderFormRun(new frmGetHisNurseOrder(), "bqxt", "bqgl.exe", "DOC01");
         }
 
         [Fact]

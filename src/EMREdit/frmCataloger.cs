@@ -47,9 +47,6 @@ namespace ELBEREX.EMREdit
         //获取签收数
         private string GetCount(DateTime dt1, DateTime dt2)
         {
-            // dbType already holds ClientConnectType from the field's initializer; it is read again here.
-            if (System.Configuration.ConfigurationManager.AppSettings["ClientConnectType"] != null)
-               dbType = System.Configuration.ConfigurationManager.AppSettings["ClientConnectType"].ToString();
             string strSql = string.Empty;
             // If ClientConnectType is missing or matches neither branch, strSql stays empty and
             // the query is sent with no text.
