@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using DevExpress.XtraGrid;
 using ELBEREX.EMRCISAdapter;
 using ELBEREX.EMREdit;
 using ELBEREX.EmrSysCom;
@@ -190,13 +189,6 @@ namespace ELBEREX.Emr.Tests
         public ReportDateTests()
         {
             Db.Exec("delete from mr_work_path; insert into mr_work_path(ip_addr) values ('127.0.0.1')");
-            DataSet report = new DataSet();
-            DataTable table = report.Tables.Add("REPORT");
-            table.Columns.Add("PATIENT_ID");
-            table.Columns.Add("NAME");
-            table.Rows.Add("R1", "赵一");
-            table.Rows.Add("R2", "钱二");
-            report.WriteXml(folder + reportDay + ".xml");
             File.Delete(folder + emptyDay + ".xml");
         }
 
@@ -206,20 +198,33 @@ namespace ELBEREX.Emr.Tests
             kit.Dispose();
         }
 
-        [Theory]
-        [InlineData(typeof(frmFollowAppointment), "/cmd.exe")]
-        [InlineData(typeof(frmSingleDiseaseReport), "/net.exe")]
-        public void ChoosingADayMapsTheShareAndLoadsThatDaysReport(Type formType, string program)
+        /// <summary>The day combo as a user reaches it: the form's menu, 操作, 选择报告日期.</summary>
+        private static ToolStripComboBox DayMenu(Form form)
         {
+            MenuStrip menu = form.Controls.OfType<MenuStrip>().Single();
+            ToolStripMenuItem operate = menu.Items.OfType<ToolStripMenuItem>().Single(item => item.Text == "操作");
+            ToolStripMenuItem choose = operate.DropDownItems.OfType<ToolStripMenuItem>().Single(item => item.Text == "选择报告日期");
+            return choose.DropDownItems.OfType<ToolStripComboBox>().Single();
+        }
+
+        [Theory]
+        [InlineData(typeof(frmFollowAppointment), "/cmd.exe", "PATIENT_ID NAME", "病人ID 姓名", "R1 赵一", "R2 钱二")]
+        [InlineData(typeof(frmSingleDiseaseReport), "/net.exe", "DISEASENAME DISEASECODE CURECOUNT DEADCOUNT", "单病种名称 ICD编码 治愈数 死亡数", "肺炎 J18.9 3 1", "心肌梗死 I21.9 2 0")]
+        public void ChoosingADayMapsTheShareAndLoadsThatDaysReport(Type formType, string program, string columns, string captions, params string[] rows)
+        {
+            DataSet report = new DataSet();
+            DataTable table = report.Tables.Add("REPORT");
+            foreach (string column in columns.Split(' ')) table.Columns.Add(column);
+            foreach (string row in rows) table.Rows.Add(row.Split(' '));
+            report.WriteXml(folder + reportDay + ".xml");
             using (Form form = (Form)Activator.CreateInstance(formType))
             {
                 form.Show();
-                ToolStripComboBox days = Ui.Get<ToolStripComboBox>(form, "toolStripComboBox1");
-                GridControl grid = (GridControl)Ui.Get<Control>(form, "ucMrErrorReport1").Controls[0];
+                ToolStripComboBox days = DayMenu(form);
+                DataGridView grid = GridInput.Of(Ui.Get<Control>(form, "ucMrErrorReport1").Controls[0]);
 
                 Assert.Equal(new[] { "当前显示为 " + reportDay + "日报告" }, Ui.Answer(() => days.SelectedItem = reportDay));
-                DataTable shown = (DataTable)grid.DataSource;
-                Assert.Equal(new[] { "赵一", "钱二" }, shown.Rows.Cast<DataRow>().Select(row => (string)row["NAME"]));
+                Assert.Equal(rows, Enumerable.Range(0, grid.RowCount).Select(i => string.Join(" ", captions.Split(' ').Select(c => GridInput.Text(grid, i, c)))));
 
                 Assert.Equal(new[] { "该日无报告" }, Ui.Answer(() => days.SelectedItem = emptyDay));
 

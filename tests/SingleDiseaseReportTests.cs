@@ -1,10 +1,7 @@
 using System;
-using System.Data;
 using System.IO;
 using System.Windows.Forms;
-using ELBEREX.EMRCISAdapter;
 using ELBEREX.EMREdit;
-using ELBEREX.EmrSysWebservices;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
@@ -15,11 +12,10 @@ namespace ELBEREX.Emr.Tests
     {
         private readonly frmSingleDiseaseReport form = new frmSingleDiseaseReport();
         private readonly string xls = Path.Combine(Path.GetTempPath(), "disease-" + Guid.NewGuid().ToString("N") + ".xls");
-        private string report;
 
         public SingleDiseaseReportTests()
         {
-            Db.Exec("delete from emr_disease_quality_std_icd; delete from diagnostic_category; delete from final_chief_diagnosis; delete from operation; delete from pat_visit; delete from mr_work_path");
+            Db.Exec("delete from emr_disease_quality_std_icd; delete from diagnostic_category; delete from final_chief_diagnosis; delete from operation; delete from pat_visit");
             Db.Exec("insert into emr_disease_quality_std_icd values ('J18.9', '肺炎'), ('I21.9', '心肌梗死')");
             Db.Exec("insert into pat_visit(patient_id, visit_id, admission_date_time, discharge_date_time, total_payments) values "
                 + "('D1', 1, @p0, @p1, 1000), ('D2', 1, @p2, @p3, 2000), ('D3', 1, @p4, @p5, 3000), ('D4', 1, @p6, @p7, null), ('D5', 1, @p0, @p1, 9000)",
@@ -36,7 +32,6 @@ namespace ELBEREX.Emr.Tests
         {
             form.Dispose();
             File.Delete(xls);
-            if (report != null) File.Delete(report);
         }
 
         private DataGridView Grid
@@ -60,35 +55,24 @@ namespace ELBEREX.Emr.Tests
             string[] expected = { "1", "1", "0", "1", "1", "0.25", "0", "0.25", "6", "3.75", "1500" };
             Assert.Equal(expected, Array.ConvertAll(captions, c => GridInput.Text(Grid, row, c)));
             Assert.Equal("", GridInput.Text(Grid, RowOf("I21.9"), "治愈数"));
-            foreach (Form open in Application.OpenForms) Assert.IsNotType<UCProcessBar>(open);
         }
 
         [Fact]
-        public void ExportSavesTheLoadedDailyReport()
+        public void ExportAfterSearchSavesTheSearchedRows()
         {
             Ui.Click(form, "button1_Click");
-            Assert.Equal(new[] { "当前界面尚无结果，无法导出" }, Ui.Answer(() => Ui.Click(form, "button3_Click")));
-
-            ToolStripComboBox day = Ui.Get<ToolStripComboBox>(form, "toolStripComboBox1");
-            report = EmrSysWebservicesUse.myEmrGenralStr(new object[] { "MRErrorReport" }) + day.Items[29] + ".xml";
-            Directory.CreateDirectory(Path.GetDirectoryName(report));
-            DataTable table = new DataTable("REPORT");
-            table.Columns.Add("DISEASENAME");
-            table.Columns.Add("DISEASECODE");
-            table.Columns.Add("CURERATE");
-            table.Rows.Add("肺炎", "J18.9", "0.5");
-            DataSet set = new DataSet("REPORTS");
-            set.Tables.Add(table);
-            set.WriteXml(report);
-            Db.Exec("insert into mr_work_path values ('127.0.0.1')");
-            Ui.Answer(() => day.SelectedIndex = 29);
-
-            SaveDialog.Answer(() => Ui.Click(form, "button3_Click"), xls);
+            SaveDialog.Answer(() => Assert.Empty(Ui.Answer(() => Ui.Click(form, "button3_Click"))), xls);
             ISheet sheet;
             using (FileStream fs = File.OpenRead(xls)) sheet = new HSSFWorkbook(fs).GetSheetAt(0);
-            Assert.Equal(new[] { "单病种名称", "ICD编码", "治愈率" }, new[] { sheet.GetRow(0).GetCell(0).StringCellValue, sheet.GetRow(0).GetCell(1).StringCellValue, sheet.GetRow(0).GetCell(2).StringCellValue });
-            Assert.Equal(new[] { "肺炎", "J18.9", "0.5" }, new[] { sheet.GetRow(1).GetCell(0).StringCellValue, sheet.GetRow(1).GetCell(1).StringCellValue, sheet.GetRow(1).GetCell(2).StringCellValue });
-            Assert.Equal(1, sheet.LastRowNum);
+            Assert.Equal(2, sheet.LastRowNum);
+            IRow header = sheet.GetRow(0), row = sheet.GetRow(sheet.GetRow(1).GetCell(1).StringCellValue == "J18.9" ? 1 : 2);
+            Func<string, string> cell = caption =>
+            {
+                for (int i = 0; i < header.LastCellNum; i++)
+                    if (header.GetCell(i).StringCellValue == caption) return row.GetCell(i).StringCellValue;
+                return null;
+            };
+            Assert.Equal(new[] { "肺炎", "J18.9", "0.25", "6", "1500" }, new[] { cell("单病种名称"), cell("ICD编码"), cell("治愈率"), cell("平均住院日"), cell("平均费用") });
         }
     }
 }

@@ -290,6 +290,7 @@ namespace ELBEREX.EMREdit
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1016, 734);
             this.Controls.Add(this.panel1);
+            this.Controls.Add(this.menuStrip1);
             this.IsMdiContainer = true;
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "frmFollowAppointment";

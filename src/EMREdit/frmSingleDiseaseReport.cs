@@ -422,7 +422,7 @@ namespace ELBEREX.EMREdit
         }
 
         /// <summary>
-        /// Export only looks at this.ds. That set is filled by loading a daily report, not by a
+        /// Export only looks at this.ds. That set is filled by loading a daily report or by a
         /// search, so it decides whether anything can be exported.
         /// </summary>
         private void button3_Click(object sender, EventArgs e)
@@ -647,8 +647,9 @@ namespace ELBEREX.EMREdit
                 MessageBox.Show("读取单病种字典出错");
                 return;
             }
-            // Shows the dictionary table with the filled rows. It is not copied into this.ds.
+            // Shows the dictionary table with the filled rows; this.ds keeps it for the export.
             ucMrErrorReport1.DataLoad(dsDisease.Tables[0]);
+            ds = dsDisease;
             UCProcessBar FormcssProcessBar = new UCProcessBar(iDiseaseCount, iPatCount);
             FormcssProcessBar.Show();
             // Both loops start at 1, so a count of 0 or 1 runs no steps.
