@@ -25,7 +25,7 @@ namespace ELBEREX.Emr.Tests
         [Fact]
         public void SortsTextColumnBothWays()
         {
-            ExamInfo[] exams = { Exam("2", "B", DateTime.Today), Exam("1", "A", DateTime.Today), Exam("3", "C", DateTime.Today) };
+            ExamInfo[] exams = { Exam("2", "B", DateTime.Today), Exam("3", "A", DateTime.Today), Exam("1", "C", DateTime.Today) };
             Assert.Equal("ABC", Sorted(1, ListSortDirection.Ascending, exams));
             Assert.Equal("CBA", Sorted(1, ListSortDirection.Descending, exams));
         }

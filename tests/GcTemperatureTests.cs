@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -113,8 +115,20 @@ namespace ELBEREX.Emr.Tests
             File.Delete(printed);
             Choose("全部", 3);
             Ui.Click(form, "spbtnPrint_Click");
-            for (int i = 0; i < 200 && !(File.Exists(printed) && new FileInfo(printed).Length > 0); i++) Thread.Sleep(100);
-            Assert.StartsWith("%!PS", File.ReadAllText(printed));
+            // Ghostscript (with cups) reads the printout's text: the sheet's rows, as on screen.
+            string text = "";
+            for (int i = 0; i < 100 && !text.Contains("郑三"); i++)
+            {
+                Thread.Sleep(200);
+                if (!File.Exists(printed)) continue;
+                ProcessStartInfo gs = new ProcessStartInfo("gs", "-q -dBATCH -dNOPAUSE -sDEVICE=txtwrite -sOutputFile=- " + printed);
+                gs.UseShellExecute = false;
+                gs.RedirectStandardOutput = true;
+                gs.StandardOutputEncoding = Encoding.UTF8;
+                using (Process run = Process.Start(gs)) text = run.StandardOutput.ReadToEnd();
+            }
+            string[] lines = Array.ConvertAll(text.Split('\r', '\n'), line => string.Join(" ", line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)));
+            Assert.Equal(new[] { "床号 姓名 体温 脉搏 大便 肛表", "01 周一", "02 吴二 36.8", "03 郑三 2" }, Array.FindAll(lines, line => line.Length > 0));
         }
     }
 }

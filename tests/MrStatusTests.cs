@@ -13,6 +13,8 @@ namespace ELBEREX.Emr.Tests
         public MrStatusTests()
         {
             Db.Exec("delete from goal_setting_table where settingmodule = 'MRCATALOG'; delete from pat_visit where patient_id = 'S1'; delete from pat_master_index where patient_id = 'S1'");
+            // The ward shows both 取消签收 and 标记.
+            Db.Exec("insert into goal_setting_table(settingid, settingmodule, settingvalue) values ('20100316W001', 'MRCATALOG', '1'), ('20100506W001', 'MRCATALOG', '1')");
             Db.Exec("insert into pat_master_index(patient_id, name, inp_no) values ('S1', '李四', 'Z100')");
             Db.Exec("insert into pat_visit(patient_id, visit_id, discharge_date_time, mr_doctor_part_status, mr_nurse_part_status, mr_back_man, mr_back_date_time) values ('S1', 2, @p0, 1, 3, '王五', @p0)", new DateTime(2026, 11, 2));
             Db.ExecHis("delete from bajk08 where col0801 = 'Z100'");
@@ -32,7 +34,7 @@ namespace ELBEREX.Emr.Tests
         [Fact]
         public void LoadShowsButtonsFromSettings()
         {
-            Db.Exec("insert into goal_setting_table(settingid, settingmodule, settingvalue) values ('20100316W001', 'MRCATALOG', '1')");
+            Db.Exec("delete from goal_setting_table where settingid = '20100506W001'");
             form.Show();
             Assert.True(Ui.Get<Control>(form, "btnCancelReceive").Visible);
             Assert.False(Ui.Get<Control>(form, "btnSign").Visible);
@@ -55,6 +57,7 @@ namespace ELBEREX.Emr.Tests
         {
             form.Show();
             Query("Z100");
+            Assert.True(Ui.Get<Control>(form, "btnCancelReceive").Visible);
             Assert.Equal(new[] { "确实要取消该患者的病历签收？", "取消成功！" }, Ui.Answer(() => Ui.Click(form, "btnCancelReceive_Click"), DialogResult.OK));
             Assert.Equal(DBNull.Value, Db.Query("select mr_back_date_time from pat_visit where patient_id = 'S1'").Rows[0][0]);
         }
@@ -64,6 +67,7 @@ namespace ELBEREX.Emr.Tests
         {
             form.Show();
             Query("Z100");
+            Assert.True(Ui.Get<Control>(form, "btnSign").Visible && Ui.Get<Control>(form, "txtINP_NO_ALIAS").Visible);
             Assert.Equal(new[] { "标记病案号不能为空！" }, Ui.Answer(() => Ui.Click(form, "btnSign_Click")));
             Ui.Get<Control>(form, "txtINP_NO_ALIAS").Text = "B-7";
             Assert.Equal(new[] { "标记成功！" }, Ui.Answer(() => Ui.Click(form, "btnSign_Click")));

@@ -19,11 +19,6 @@ namespace ELBEREX.Emr.Tests
             return (T)owner.GetType().GetField(field, Any).GetValue(owner);
         }
 
-        public static void Set(object owner, string field, object value)
-        {
-            owner.GetType().GetField(field, Any).SetValue(owner, value);
-        }
-
         public static object Call(object owner, string method, params object[] args)
         {
             return owner.GetType().GetMethod(method, Any).Invoke(owner, args);
