@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using ELBEREX.EMREdit;
@@ -27,6 +28,8 @@ namespace ELBEREX.Emr.Tests
         public void Dispose()
         {
             form.Dispose();
+            Db.Exec("alter table pat_visit drop constraint if exists receipt_refused");
+            Ui.Session("ClientConnectType", "ORACLE");
         }
 
         private static void Visit(string patientId, DateTime discharge, DateTime? firstReceived)
@@ -80,6 +83,35 @@ namespace ELBEREX.Emr.Tests
 
             Assert.Equal(DBNull.Value, Visit("C3")["paper_mr_receive_date"]);
             Assert.Equal(Today, Visit("C4")["paper_mr_receive_date"]);
+        }
+
+        [Fact]
+        public void AReceiptTheDatabaseRefusesIsNotReportedAsDone()
+        {
+            Db.Exec("alter table pat_visit add constraint receipt_refused check (patient_id not in ('C1', 'C4') or paper_mr_receive_date is null)");
+            form.Show();
+            DateTime start = Today.AddMonths(-2);
+            Receive(start, Today);
+            List<string> shown = Ui.Answer(() => Ui.Click(form, "button1_Click"), DialogResult.Yes, DialogResult.Yes, DialogResult.Yes, DialogResult.Yes, DialogResult.OK, DialogResult.Yes);
+            Assert.Equal(new[] { "操作未全部成功，1 人次签收失败", CallBackOffer, "操作未全部成功，1 人次签收失败" }, shown.GetRange(4, 3));
+            Assert.Equal(Today, Visit("C2")["paper_mr_receive_date"]);
+            Assert.Equal(DBNull.Value, Visit("C1")["paper_mr_receive_date"]);
+        }
+
+        [Fact]
+        public void SqlServerRangeTakesTheWholeEndDay()
+        {
+            Ui.Session("ClientConnectType", "SQLSERVER");
+            using (frmCataloger sqlServer = new frmCataloger())
+            {
+                sqlServer.Show();
+                DateTime start = Today.AddDays(-20);
+                Ui.Get<DateTimePicker>(sqlServer, "dateTimePicker1").Value = start;
+                Ui.Get<DateTimePicker>(sqlServer, "dateTimePicker2").Value = Today.AddDays(-10);
+                List<string> shown = Ui.Answer(() => Ui.Click(sqlServer, "button1_Click"), DialogResult.Yes, DialogResult.Yes, DialogResult.Yes, DialogResult.Yes, DialogResult.OK, DialogResult.No);
+                Assert.Equal("当前操作共涉及 2 人次数据\r 出院日期自" + start.ToShortDateString() + "至" + Today.AddDays(-10).ToShortDateString(), shown[3]);
+            }
+            Assert.Equal(Today, Visit("C1")["paper_mr_receive_date"]);
         }
 
         [Fact]

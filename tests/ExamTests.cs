@@ -52,5 +52,26 @@ namespace ELBEREX.Emr.Tests
                 Assert.Equal("arg: " + ConfigurationManager.AppSettings["ImageReportUrl"] + "P0001", runs[0][2]);
             }
         }
+
+        [Fact]
+        public void AnExamWithoutReportOrNoExamShowsNoReport()
+        {
+            Db.ExecHis("delete from exam_report where exam_no = 'E3'");
+            using (Form host = ELBEREX.Program.OpenScreen("UCExamApplyList"))
+            {
+                host.Show();
+                UCExamApplyList exams = (UCExamApplyList)host.Controls[0];
+                GridControl grid = Ui.Get<GridControl>(exams, "gcExam");
+                RichTextBox report = Ui.Get<RichTextBox>(exams, "txtReport");
+                Assert.Equal("头颅未见异常", report.Text);
+                DataGridView cells = (DataGridView)grid.Controls[0];
+                cells.CurrentCell = cells[0, 1];
+                Assert.Equal("", report.Text);
+                cells.CurrentCell = cells[0, 0];
+                // The list is shown again with no exams in it.
+                grid.DataSource = ((DataTable)grid.DataSource).Clone();
+                Assert.Equal("", report.Text);
+            }
+        }
     }
 }

@@ -79,6 +79,9 @@ namespace ELBEREX.Emr.Tests
         {
             Assert.Equal(new[] { "您未选择任何检索条件" }, Ui.Answer(() => Ui.Click(form, "button1_Click")));
             Assert.Equal("F1 F3", Search(true, false, false));
+            // F3 left on the 15th at 11:00: a range ending that day holds it.
+            Ui.Get<DateTimePicker>(form, "dateTimePicker2").Value = new DateTime(2026, 3, 15);
+            Assert.Equal("F1 F3", Search(true, false, false));
             Assert.Equal("内科", GridInput.Text(Grid, RowOf("F1"), "出院科室"));
             Assert.Equal("肺炎", GridInput.Text(Grid, RowOf("F1"), "诊断"));
             Assert.Equal("F1", Search(true, true, false));
@@ -111,6 +114,24 @@ namespace ELBEREX.Emr.Tests
             var f1 = Db.Query("select body_status, follow_date_time from follow_appointment where patient_id = 'F1'").Rows;
             Assert.Equal(1, f1.Count);
             Assert.Equal(new object[] { "好转", new DateTime(2026, 4, 1) }, f1[0].ItemArray);
+
+            // A new follow date moves the record, however often it is saved.
+            GridInput.Type(Grid, RowOf("F1"), "随访日期", "2026/4/3");
+            Ui.Answer(() => { Ui.Click(form, "button2_Click"); Ui.Click(form, "button2_Click"); });
+            f1 = Db.Query("select body_status, follow_date_time from follow_appointment where patient_id = 'F1'").Rows;
+            Assert.Equal(1, f1.Count);
+            Assert.Equal(new object[] { "好转", new DateTime(2026, 4, 3) }, f1[0].ItemArray);
+        }
+
+        [Fact]
+        public void SaveKeepsAFollowUpItCannotRewrite()
+        {
+            Db.Exec("update follow_appointment set date_of_birth = null where patient_id = 'F2'");
+            Ui.Session("StationName", "MRCATALOG");
+            Search(false, true, false);
+            GridInput.Type(Grid, RowOf("F2"), "身体状况", "较差");
+            Ui.Answer(() => Record.Exception(() => Ui.Click(form, "button2_Click")));
+            Assert.Equal("良好", Db.Query("select body_status from follow_appointment where patient_id = 'F2'").Rows[0][0]);
         }
 
         [Fact]

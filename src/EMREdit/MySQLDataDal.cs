@@ -1,6 +1,7 @@
 using System;
 using System.Web;
 using System.Data;
+using System.Configuration;
 using ELBEREX.EmrSysDAL;
 using ELBEREX.EmrSysCom;
 using System.Data.SqlClient;
@@ -17,10 +18,10 @@ namespace  ELBEREX.EMREdit
 
         public static DataSet GetMySqlRisDataSet(string cmdtxt)
         {
-            string txt_server = "192.168.188.10";//IP
-            string txt_db = "gecris"; //数据库名
-            string txt_id = "emr";//用户名
-            string txt_pwd = "<password>";//密码
+            string txt_server = ConfigurationManager.AppSettings["RisServer"];//IP
+            string txt_db = ConfigurationManager.AppSettings["RisDatabase"]; //数据库名
+            string txt_id = ConfigurationManager.AppSettings["RisUser"];//用户名
+            string txt_pwd = ConfigurationManager.AppSettings["RisPassword"];//密码
             MySQLConnection mycnn = null;
             DataSet ds = new DataSet();
             try
@@ -34,9 +35,10 @@ namespace  ELBEREX.EMREdit
                 myAdapter.Fill(ds);
                 mycnn.Close();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 if (mycnn.State.Equals(System.Data.ConnectionState.Open)) mycnn.Close();
+                throw;
             }
             return ds;
         }
@@ -132,6 +134,7 @@ namespace  ELBEREX.EMREdit
             }
             catch (Exception ex)
             {
+                Log.WriteLog(ex, ex.Message);
                 string strError = ex.ToString();
                 return dstemp;
             }

@@ -283,9 +283,10 @@ namespace ELBEREX.EMREdit
         private void gvExam_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
         {
             DataRow dr = gvExam.GetDataRow(gvExam.FocusedRowHandle);
+            txtReport.Text = "";
 
             DataSet ds = new DataSet();
-            if (dr["EXAM_NO"] != System.DBNull.Value)
+            if (dr != null && dr["EXAM_NO"] != System.DBNull.Value)
             {
                 ds = EmrSysWebservices.EmrSysWebservicesUse.myEmrGetExamReport(dr["EXAM_NO"].ToString());
                 if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)

@@ -78,9 +78,9 @@ namespace ELBEREX.EMREdit
                 // lives.
                 Process.Start(Directory.GetCurrentDirectory() + @"\HIS\orderin.exe", orderptstr);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
+                MessageBox.Show("打开医嘱录入程序错误！");
             }
         }
 

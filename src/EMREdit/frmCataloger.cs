@@ -56,13 +56,11 @@ namespace ELBEREX.EMREdit
                 // 'YYYY-MM-DD', so the client date format has to produce that layout or to_date
                 // fails.
                 strSql = "select count(*) from pat_visit where discharge_date_time >= '" + dt1.ToShortDateString() +
-                    "' and discharge_date_time <= '" + dt2.ToShortDateString() + "'  and PAPER_MR_RECEIVE_DATE is null";
+                    "' and discharge_date_time <= '" + dt2.ToShortDateString() + " 23:59:59'  and PAPER_MR_RECEIVE_DATE is null";
             }
             else if (dbType.ToUpper() == "ORACLE" || dbType.ToUpper() == "OLEDB")
             {
-                // The Oracle range covers the whole end day up to 23:59:59. The SQL Server string
-                // has no time part, so it compares against midnight of dt2, and visits discharged
-                // later that day are left out of the count.
+                // Both ranges cover the whole end day up to 23:59:59.
                 strSql = "select count(*) from pat_visit where discharge_date_time >= to_date('" + dt1.ToShortDateString() +
                     " 00:00:00','YYYY-MM-DD HH24:MI:SS') and discharge_date_time <= to_date('" + dt2.ToShortDateString() +
                     " 23:59:59','YYYY-MM-DD HH24:MI:SS')  and PAPER_MR_RECEIVE_DATE is null";
@@ -113,9 +111,7 @@ namespace ELBEREX.EMREdit
             if (dateTimePicker1.Value <= dateTimePicker2.Value)
             {
 
-                // Convert.ToInt16 throws OverflowException once the count passes 32767, so that is
-                // the largest batch this handler can process in one run.
-                int cnt = Convert.ToInt16(GetCount(dateTimePicker1.Value, dateTimePicker2.Value));
+                int cnt = Convert.ToInt32(GetCount(dateTimePicker1.Value, dateTimePicker2.Value));
                 string s = "当前操作共涉及 " + cnt.ToString() + " 人次数据";
                 string t = "\r 出院日期自" + this.dateTimePicker1.Value.ToShortDateString() + "至" + this.dateTimePicker2.Value.ToShortDateString();
                 DialogResult result = MessageBox.Show(s + t, "提示确认", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -136,7 +132,7 @@ namespace ELBEREX.EMREdit
                         // matches the number of rows processed.
                         strSql = "select patient_id,visit_id,DISCHARGE_DATE_TIME,DOCTOR_IN_CHARGE,PAGER_MR_FIRSTRECEIVE_TIME from pat_visit " +
                             " where discharge_date_time >= '" + this.dateTimePicker1.Value.ToShortDateString() + "' and discharge_date_time <= '" + this.dateTimePicker2.Value.ToShortDateString() +
-                            "' and PAPER_MR_RECEIVE_DATE is null";
+                            " 23:59:59' and PAPER_MR_RECEIVE_DATE is null";
 
                     }
                     else if (dbType.ToUpper() == "ORACLE" || dbType.ToUpper() == "OLEDB")
@@ -243,9 +239,8 @@ namespace ELBEREX.EMREdit
                             try
                             {
                                 DALUse.ExecuteSql(updateSql);
-                                // j counts successful updates only. A failed row is skipped
-                                // silently, so the completed count shown can be lower than the
-                                // total.
+                                // j counts successful updates only. A failed row is skipped, and
+                                // the message below tells how many failed.
                                 j++;
                                 // Every row that reaches this line had a successful update, so j
                                 // stays at most the row count, which keeps it within the bar's
@@ -259,7 +254,7 @@ namespace ELBEREX.EMREdit
 
                         }
                         label4.Text = "已完成 " + j.ToString() + " 人次";
-                        MessageBox.Show("操作成功");
+                        MessageBox.Show(j == Ds.Tables[0].Rows.Count ? "操作成功" : "操作未全部成功，" + (Ds.Tables[0].Rows.Count - j) + " 人次签收失败");
                     }
                 }
             }
@@ -365,11 +360,9 @@ namespace ELBEREX.EMREdit
                         }
 
 
-                        // Both labels report the full row count, not j, so failed updates in this
-                        // pass are not shown.
                         label3.Text = "当前操作共涉及 " + DsCallBack.Tables[0].Rows.Count.ToString() + " 人次数据";
-                        label4.Text = "已完成 " + DsCallBack.Tables[0].Rows.Count.ToString() + " 人次";
-                        MessageBox.Show("操作成功");
+                        label4.Text = "已完成 " + j.ToString() + " 人次";
+                        MessageBox.Show(j == DsCallBack.Tables[0].Rows.Count ? "操作成功" : "操作未全部成功，" + (DsCallBack.Tables[0].Rows.Count - j) + " 人次签收失败");
                     }
                 }
             }
@@ -388,17 +381,15 @@ namespace ELBEREX.EMREdit
             if (dbType.ToUpper() == "SQLSERVER")
             {
                 // The WHERE clause on b.approve_date_time drops rows with no matching call-back,
-                // so this left join works like an inner join. A visit with several call-backs can
-                // come back more than once.
-                strSql = "select a.patient_id,a.visit_id,a.DISCHARGE_DATE_TIME,a.DOCTOR_IN_CHARGE,a.PAGER_MR_FIRSTRECEIVE_TIME from pat_visit a   " +
+                // so this left join works like an inner join. DISTINCT returns a visit with several
+                // call-backs once.
+                strSql = "select distinct a.patient_id,a.visit_id,a.DISCHARGE_DATE_TIME,a.DOCTOR_IN_CHARGE,a.PAGER_MR_FIRSTRECEIVE_TIME from pat_visit a   " +
                     "left join mr_file_index_callback b on a.patient_id = b.patient_id and a.visit_id = b.visit_id " +
-                    " where  b.approve_date_time <= '" + EscapeSql(strTimeEnd) + "' and a.PAPER_MR_RECEIVE_DATE is null AND DISCHARGE_DATE_TIME IS NOT NULL" ;
+                    " where  b.approve_date_time <= '" + EscapeSql(strTimeEnd) + " 23:59:59' and a.PAPER_MR_RECEIVE_DATE is null AND DISCHARGE_DATE_TIME IS NOT NULL" ;
             }
             else if (dbType.ToUpper() == "ORACLE" || dbType.ToUpper() == "OLEDB")
             {
-               // The 23:59:59 time is added only for Oracle. SQL Server compares against the start
-               // of the end day.
-               strSql = "select a.patient_id,a.visit_id,a.DISCHARGE_DATE_TIME,a.DOCTOR_IN_CHARGE,a.PAGER_MR_FIRSTRECEIVE_TIME from pat_visit a   " +
+               strSql = "select distinct a.patient_id,a.visit_id,a.DISCHARGE_DATE_TIME,a.DOCTOR_IN_CHARGE,a.PAGER_MR_FIRSTRECEIVE_TIME from pat_visit a   " +
                     "left join mr_file_index_callback b on a.patient_id = b.patient_id and a.visit_id = b.visit_id " +
                     " where  b.approve_date_time <= to_date('" + EscapeSql(strTimeEnd) + " 23:59:59','YYYY-MM-DD HH24:MI:SS') and a.PAPER_MR_RECEIVE_DATE is null AND DISCHARGE_DATE_TIME IS NOT NULL" ;
             }

@@ -113,14 +113,14 @@ namespace ELBEREX.EMREdit
                 {
                     if (checkBox2.Checked == false && checkBox3.Checked == false)
                     {
-                        // Both ends are passed as short dates. If the column holds a time of day,
-                        // rows on the end date later than midnight may fall outside the range.
-                        strCondition1 = " and ( PAT_VISIT.DISCHARGE_DATE_TIME >= " + DBCustomFunctionUse.ToDate(dateTimePicker1.Value.ToShortDateString(), false, false) + " AND PAT_VISIT.DISCHARGE_DATE_TIME <= " + DBCustomFunctionUse.ToDate(dateTimePicker2.Value.ToShortDateString(), false, false) + ") ";
+                        // Both ends are passed as short dates; the range runs up to the day after the
+                        // end date, so rows of the end day with a time of day fall inside it.
+                        strCondition1 = " and ( PAT_VISIT.DISCHARGE_DATE_TIME >= " + DBCustomFunctionUse.ToDate(dateTimePicker1.Value.ToShortDateString(), false, false) + " AND PAT_VISIT.DISCHARGE_DATE_TIME < " + DBCustomFunctionUse.ToDate(dateTimePicker2.Value.AddDays(1).ToShortDateString(), false, false) + ") ";
                         sInfo += "病案首页中登记的在 "+dateTimePicker1.Value.ToShortDateString()+" 与 "+dateTimePicker2.Value.ToShortDateString()+" 之间出院的患者 \n";
                     }
                     else
                     {
-                        strCondition1 = " and ( FOLLOW_APPOINTMENT.DISCHARGE_DATE_TIME >= " + DBCustomFunctionUse.ToDate(dateTimePicker1.Value.ToShortDateString(), false, false) + " AND FOLLOW_APPOINTMENT.DISCHARGE_DATE_TIME <= " + DBCustomFunctionUse.ToDate(dateTimePicker2.Value.ToShortDateString(), false, false) + ") ";
+                        strCondition1 = " and ( FOLLOW_APPOINTMENT.DISCHARGE_DATE_TIME >= " + DBCustomFunctionUse.ToDate(dateTimePicker1.Value.ToShortDateString(), false, false) + " AND FOLLOW_APPOINTMENT.DISCHARGE_DATE_TIME < " + DBCustomFunctionUse.ToDate(dateTimePicker2.Value.AddDays(1).ToShortDateString(), false, false) + ") ";
                         sInfo += "随访记录中登记的在 " + dateTimePicker1.Value.ToShortDateString() + " 与 " + dateTimePicker2.Value.ToShortDateString() + " 之间出院的患者 \n";
                     }
                 }
@@ -133,7 +133,7 @@ namespace ELBEREX.EMREdit
                 }
                 if (checkBox2.Checked == true)
                 {
-                    strCondition2 = " and (FOLLOW_APPOINTMENT.FOLLOW_DATE_TIME >= " + DBCustomFunctionUse.ToDate(dateTimePicker3.Value.ToShortDateString(), false, false) + " AND FOLLOW_APPOINTMENT.FOLLOW_DATE_TIME <= " + DBCustomFunctionUse.ToDate(dateTimePicker4.Value.ToShortDateString(), false, false) + ") ";
+                    strCondition2 = " and (FOLLOW_APPOINTMENT.FOLLOW_DATE_TIME >= " + DBCustomFunctionUse.ToDate(dateTimePicker3.Value.ToShortDateString(), false, false) + " AND FOLLOW_APPOINTMENT.FOLLOW_DATE_TIME < " + DBCustomFunctionUse.ToDate(dateTimePicker4.Value.AddDays(1).ToShortDateString(), false, false) + ") ";
                     sInfo += "随访记录中登记的在 " + dateTimePicker3.Value.ToShortDateString() + " 与 " + dateTimePicker4.Value.ToShortDateString() + " 之间随访过的患者 \n";
                 }
                 else
@@ -143,7 +143,7 @@ namespace ELBEREX.EMREdit
                 }
                 if (checkBox3.Checked == true)
                 {
-                    strCondition3 = " and ( FOLLOW_APPOINTMENT.NEXT_FOLLOW_DATE_TIME >= " + DBCustomFunctionUse.ToDate(dateTimePicker5.Value.ToShortDateString(), false, false) + " AND FOLLOW_APPOINTMENT.NEXT_FOLLOW_DATE_TIME<= " + DBCustomFunctionUse.ToDate(dateTimePicker6.Value.ToShortDateString(), false, false) + ") ";
+                    strCondition3 = " and ( FOLLOW_APPOINTMENT.NEXT_FOLLOW_DATE_TIME >= " + DBCustomFunctionUse.ToDate(dateTimePicker5.Value.ToShortDateString(), false, false) + " AND FOLLOW_APPOINTMENT.NEXT_FOLLOW_DATE_TIME< " + DBCustomFunctionUse.ToDate(dateTimePicker6.Value.AddDays(1).ToShortDateString(), false, false) + ") ";
                     sInfo += "随访记录中登记的在 " + dateTimePicker5.Value.ToShortDateString() + " 与 " + dateTimePicker6.Value.ToShortDateString() + " 之间预约随访的患者 \n";
                 }
                 else
@@ -333,40 +333,50 @@ namespace ELBEREX.EMREdit
                     return;
                 }
             }
-            // When Connect fails, no file is tried and nothing tells the user. DisConnect still
-            // runs below.
+            // When Connect fails, no file is tried and the user is told. DisConnect still runs
+            // below, also when the report cannot be read.
             bool found = Connect(localIp, userName, password);
-            if (found)
+            try
             {
-                // remotePath is joined directly to the file name, so it must already end with a
-                // path separator.
-                string fileOnServer = remotePath + toolStripComboBox1.SelectedItem.ToString() + ".xml";
-                System.IO.FileInfo file = new System.IO.FileInfo(fileOnServer);
-                if (file.Exists)
+                if (found)
                 {
-                    ClearTable();
-                    this.ds = new DataSet();
-                    XmlReaderSettings settings = new XmlReaderSettings();
-                    // DTDs are refused and no external resolver is set, so the file cannot pull in
-                    // outside entities while it is parsed.
-                    settings.DtdProcessing = DtdProcessing.Prohibit;
-                    settings.XmlResolver = null;
-                    using (XmlReader reader = XmlReader.Create(fileOnServer, settings))
+                    // remotePath is joined directly to the file name, so it must already end with a
+                    // path separator.
+                    string fileOnServer = remotePath + toolStripComboBox1.SelectedItem.ToString() + ".xml";
+                    System.IO.FileInfo file = new System.IO.FileInfo(fileOnServer);
+                    if (file.Exists)
                     {
-                        this.ds.ReadXml(reader);
+                        ClearTable();
+                        this.ds = new DataSet();
+                        XmlReaderSettings settings = new XmlReaderSettings();
+                        // DTDs are refused and no external resolver is set, so the file cannot pull in
+                        // outside entities while it is parsed.
+                        settings.DtdProcessing = DtdProcessing.Prohibit;
+                        settings.XmlResolver = null;
+                        using (XmlReader reader = XmlReader.Create(fileOnServer, settings))
+                        {
+                            this.ds.ReadXml(reader);
+                        }
+                        // Replacing the form's ds means a later Save or Delete works on the report's
+                        // rows, not on a search result.
+                        dt = this.ds.Tables[0];
+                        ucMrErrorReport1.DataLoad(dt);
+                        MessageBox.Show("当前显示为 " + toolStripComboBox1.SelectedItem.ToString() + "日报告", "提示");
                     }
-                    // Replacing the form's ds means a later Save or Delete works on the report's
-                    // rows, not on a search result.
-                    dt = this.ds.Tables[0];
-                    ucMrErrorReport1.DataLoad(dt);
-                    MessageBox.Show("当前显示为 " + toolStripComboBox1.SelectedItem.ToString() + "日报告", "提示");
+                    else
+                    {
+                        MessageBox.Show("该日无报告", "提示");
+                    }
                 }
                 else
                 {
-                    MessageBox.Show("该日无报告", "提示");
+                    MessageBox.Show("连接远程服务器失败", "提示");
                 }
             }
-            found = DisConnect(localIp);
+            finally
+            {
+                found = DisConnect(localIp);
+            }
         }
 
         private void 退出ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -383,7 +393,8 @@ namespace ELBEREX.EMREdit
         /// Only rows with a non-empty FOLLOW_DATE_TIME are written. With only the discharge box
         /// checked, a row is inserted only when no record with the same patient, visit and follow
         /// date exists, so existing records are left alone. With a follow-up box checked, each
-        /// row's record is deleted and then inserted again, which acts as an edit.
+        /// row's record, found by the follow date it was loaded or last saved with, is deleted and
+        /// inserted again in one transaction, which acts as an edit.
         /// </summary>
         private void SaveFollowAppoint()
         {
@@ -440,11 +451,10 @@ namespace ELBEREX.EMREdit
                             }
                             else if (checkBox2.Checked == true || checkBox3.Checked == true)
                             {
-                                // Delete happens before insert. If the insert then fails, the
-                                // original record is gone.
-                                strCmdText = "delete FOLLOW_APPOINTMENT where patient_id = '" + SqlText(Drow["PATIENT_ID"].ToString()) + "' and visit_id = '" + SqlText(Drow["VISIT_ID"].ToString()) + "' and FOLLOW_DATE_TIME = " + DBCustomFunctionUse.ToDate(Drow["FOLLOW_DATE_TIME"].ToString(), false, false) + "";
-                                DALUse.ExecuteSql(strCmdText);
+                                // The delete and the insert run in one transaction, so a failed
+                                // insert leaves the original record in place.
                                 int nAge = Convert.ToDateTime(Drow["DISCHARGE_DATE_TIME"].ToString()).Year - Convert.ToDateTime(Drow["DATE_OF_BIRTH"].ToString()).Year;
+                                string strDelete = "delete FOLLOW_APPOINTMENT where patient_id = '" + SqlText(Drow["PATIENT_ID"].ToString()) + "' and visit_id = '" + SqlText(Drow["VISIT_ID"].ToString()) + "' and FOLLOW_DATE_TIME = " + DBCustomFunctionUse.ToDate(SavedFollowDate(Drow), false, false) + "";
                                 strCmdText = "insert into FOLLOW_APPOINTMENT (PATIENT_ID,VISIT_ID,FOLLOW_DATE_TIME,DISCHARGE_DATE_TIME,NAME,AGE,SERVICE_AGENCY,MAILING_ADDRESS,";
                                 strCmdText += "NEXT_OF_KIN_PHONE,TREAT_RESULT,DIAGNOSIS_DESC,DOCTOR_IN_CHARGE,FOLLOWUP_TYPE,FOLLOWUP_DOCTOR,";
                                 strCmdText += "BODY_STATUS,GUIDING_OPINIONS,NEXT_FOLLOW_DATE_TIME,DATE_OF_BIRTH,DEPT_DISCHARGE_FROM,WARD_DISCHARGE_FROM) ";
@@ -454,7 +464,12 @@ namespace ELBEREX.EMREdit
                                 strCmdText += "'" + SqlText(Drow["NEXT_OF_KIN_PHONE"].ToString()) + "','" + SqlText(Drow["TREAT_RESULT"].ToString()) + "','" + SqlText(Drow["DIAGNOSIS_DESC"].ToString()) + "','" + SqlText(Drow["DOCTOR_IN_CHARGE"].ToString()) + "','" + SqlText(Drow["FOLLOWUP_TYPE"].ToString()) + "','" + SqlText(Drow["FOLLOWUP_DOCTOR"].ToString()) + "',";
                                 strCmdText += "'" + GetSafeSting(Drow["BODY_STATUS"].ToString()) + "','" + GetSafeSting(Drow["GUIDING_OPINIONS"].ToString()) + "'," + DBCustomFunctionUse.ToDate(Drow["NEXT_FOLLOW_DATE_TIME"].ToString(), false, false) + ",";
                                 strCmdText += "" + DBCustomFunctionUse.ToDate(Drow["DATE_OF_BIRTH"].ToString(), false, false) + ",'" + SqlText(Drow["DEPT_DISCHARGE_FROM"].ToString()) + "','" + SqlText(Drow["WARD_DISCHARGE_FROM"].ToString()) + "')";
-                                DALUse.ExecuteSql(strCmdText);
+                                if (!DALUse.ExecuteSqlTran(new string[] { strDelete, strCmdText }))
+                                {
+                                    MessageBox.Show(Drow["NAME"].ToString() + " 的随访记录保存失败", "警告");
+                                    return;
+                                }
+                                Drow.AcceptChanges();
                             }
                         }
                     }
@@ -465,6 +480,14 @@ namespace ELBEREX.EMREdit
                     MessageBox.Show("无可保存的数据", "提示");
                 }
             }
+        }
+        /// <summary>
+        /// The follow date the row's record is stored under: the one it was loaded or last saved
+        /// with, so an edited date still finds the record.
+        /// </summary>
+        private static string SavedFollowDate(DataRow row)
+        {
+            return row["FOLLOW_DATE_TIME", row.HasVersion(DataRowVersion.Original) ? DataRowVersion.Original : DataRowVersion.Current].ToString();
         }
         /// <summary>
         /// Replaces each ASCII apostrophe with '‘', so the stored text differs from what was
@@ -586,7 +609,7 @@ namespace ELBEREX.EMREdit
                 {
                     patient_id = ds.Tables[0].Rows[iArr[i]]["PATIENT_ID"].ToString();
                     visit_id = ds.Tables[0].Rows[iArr[i]]["VISIT_ID"].ToString();
-                    FOLLOW_DATE_TIME = ds.Tables[0].Rows[iArr[i]]["FOLLOW_DATE_TIME"].ToString();
+                    FOLLOW_DATE_TIME = SavedFollowDate(ds.Tables[0].Rows[iArr[i]]);
                     string strCmdText = "delete FOLLOW_APPOINTMENT where patient_id = '" + SqlText(patient_id) + "' and visit_id = '" + SqlText(visit_id) + "' and FOLLOW_DATE_TIME = " + DBCustomFunctionUse.ToDate(FOLLOW_DATE_TIME, false, false) + "";
                     DALUse.ExecuteSql(strCmdText);
                 }

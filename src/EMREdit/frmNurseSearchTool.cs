@@ -184,6 +184,7 @@ namespace ELBEREX.EMREdit
                         string strSql = string.Empty;
                         string strConn2 = string.Empty;
                         int i = 1;
+                        bool bSaved = true;
                         foreach (DataRow row in ds.Tables[0].Rows)
                         {
                             strSql = "UPDATE EMR_NURSE_EMRFILE_ELEM SET ELEM_TEXT = '" + SqlText(row["ELEM_TEXT"].ToString()) + "'";
@@ -195,6 +196,7 @@ namespace ELBEREX.EMREdit
                             catch (Exception er)
                             {
                                 MessageBox.Show("保存失败" + er.ToString());
+                                bSaved = false;
                             }
                             if (i == 1)
                             {
@@ -207,7 +209,7 @@ namespace ELBEREX.EMREdit
 
                             i++;
                         }
-                        MessageBox.Show("保存成功");
+                        if (bSaved) MessageBox.Show("保存成功");
                         textEdit1.Text = "";
                         string strSql2 = string.Empty;
                         strSql2 = "SELECT D.NAME,A.BED_LABEL";
@@ -239,8 +241,9 @@ namespace ELBEREX.EMREdit
                                 gridControl1.DataSource = ds.Tables[0];
                             }
                         }
-                        catch (Exception)
+                        catch (Exception er)
                         {
+                            MessageBox.Show("检索失败" + er.ToString());
                         }
                     }
                 }

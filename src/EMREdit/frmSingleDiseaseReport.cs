@@ -377,33 +377,43 @@ namespace ELBEREX.EMREdit
                 }
             }
             bool ifFalg = Connect(strRemote, strUser, strPassWord);
-            if (ifFalg)
+            try
             {
-                // The combo item text is the file name stem. For example, an item "2020-01-05"
-                // reads "<LocalPath>2020-01-05.xml".
-                string strPath = LocalPath + toolStripComboBox1.SelectedItem.ToString() + ".xml";
-                FileInfo file = new FileInfo(strPath);
-                if (file.Exists)
+                if (ifFalg)
                 {
-                    // The grid is cleared before reading. If ReadXml throws, the grid stays empty
-                    // instead of showing the previous day.
-                    ClearTable();
-                    this.ds = new DataSet();
-                    this.ds.ReadXml(strPath);
-                    // Only the first table in the XML is shown. this.ds keeps the loaded report,
-                    // and the export button checks it.
-                    dt = this.ds.Tables[0];
-                    ucMrErrorReport1.DataLoad(dt);
-                    MessageBox.Show("当前显示为 " + toolStripComboBox1.SelectedItem.ToString() + "日报告", "提示");
+                    // The combo item text is the file name stem. For example, an item "2020-01-05"
+                    // reads "<LocalPath>2020-01-05.xml".
+                    string strPath = LocalPath + toolStripComboBox1.SelectedItem.ToString() + ".xml";
+                    FileInfo file = new FileInfo(strPath);
+                    if (file.Exists)
+                    {
+                        // The grid is cleared before reading. If ReadXml throws, the grid stays empty
+                        // instead of showing the previous day.
+                        ClearTable();
+                        this.ds = new DataSet();
+                        this.ds.ReadXml(strPath);
+                        // Only the first table in the XML is shown. this.ds keeps the loaded report,
+                        // and the export button checks it.
+                        dt = this.ds.Tables[0];
+                        ucMrErrorReport1.DataLoad(dt);
+                        MessageBox.Show("当前显示为 " + toolStripComboBox1.SelectedItem.ToString() + "日报告", "提示");
+                    }
+                    else
+                    {
+                        MessageBox.Show("该日无报告", "提示");
+                    }
                 }
                 else
                 {
-                    MessageBox.Show("该日无报告", "提示");
+                    MessageBox.Show("连接远程服务器失败", "提示");
                 }
             }
-            // The disconnect runs whether or not Connect succeeded, so a mapping left over from an
-            // earlier run is also removed.
-            ifFalg = DisConnect(strRemote);
+            finally
+            {
+                // The disconnect runs whether or not Connect succeeded or the report could be read,
+                // so a mapping left over from an earlier run is also removed.
+                ifFalg = DisConnect(strRemote);
+            }
 
         }
 
