@@ -150,13 +150,15 @@ namespace ELBEREX.Emr.Tests
             AssertOrderFormRun(new frmGetHisOrder(), "zyys", "zyys.exe", "DOC01^X778");
         }
 
-        [Fact]
-        public void OrderFormWithoutIndexNumberClosesAndStartsNothing()
+        [Theory]
+        [InlineData(typeof(frmGetHisOrder), "zyys")]
+        [InlineData(typeof(frmGetHisNurseOrder), "bqxt")]
+        public void OrderFormWithoutIndexNumberClosesAndStartsNothing(Type formType, string folder)
         {
-            using (frmGetHisOrder form = new frmGetHisOrder())
+            using (Form form = (Form)Activator.CreateInstance(formType))
                 Assert.True(LoadFormReturns(form));
             Assert.Equal(KitRun.Folder, Environment.CurrentDirectory);
-            Assert.False(Directory.Exists("zyys"));
+            Assert.False(Directory.Exists(folder));
             Assert.Empty(kit.Records(0));
         }
 

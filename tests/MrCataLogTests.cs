@@ -87,6 +87,8 @@ namespace ELBEREX.Emr.Tests
         [Fact]
         public void QueryListsByInpNoOrByDischargeDatesAndStatus()
         {
+            // M1 is in hospital again, under the same inpatient number.
+            Db.Exec("insert into pat_visit(patient_id, visit_id, inp_no, mr_doctor_part_status, dept_admission_to) values ('M1', 2, 'MC100', 3, '0101')");
             form.Show();
             Query("MC100", "", "", "提交");
             DataRow row = ((DataTable)Ui.Get<GridControl>(form, "gcPatInfo").DataSource).Rows[0];
@@ -121,6 +123,9 @@ namespace ELBEREX.Emr.Tests
             Assert.Equal((decimal)(DateTime.Now - Discharge).Days, visit["paper_mr_offset_days"]);
             Assert.Equal(DBNull.Value, Db.Query("select mr_back_man from pat_visit where patient_id = 'M3'").Rows[0][0]);
 
+            // Catalogued again, M1 keeps one front page.
+            Select("M1");
+            Assert.Equal(new[] { "导入成功！" }, Ui.Answer(() => Ui.Click(form, "butEnter_Click")));
             Assert.Equal("MC100,MC200", string.Join(",", Column(Db.QueryHis("select col0801 from bajk08 order by col0801"))));
             DataRow page = Db.QueryHis("select * from bajk08 where col0801 = 'MC100'").Rows[0];
             Assert.Equal("张三", page["col0802"]);
@@ -153,6 +158,23 @@ namespace ELBEREX.Emr.Tests
             Assert.StartsWith("INSERT INTO BAJK08", (string)log.Rows[0]["exception_sqlstr"]);
             Assert.Contains("高", (string)log.Rows[0]["exception_content"]);
             Assert.Empty(Db.QueryHis("select * from bajk08").Rows);
+        }
+
+        [Fact]
+        public void AFailedHisStatementStillFailsWhenItCannotBeLogged()
+        {
+            Db.Exec("update pat_visit set mr_value = '高' where patient_id = 'M1'");
+            Db.Exec("alter table xtoemrlog rename to xtoemrlog_gone");
+            try
+            {
+                form.Show();
+                Query("MC100", "", "", "提交");
+                Assert.Throws<TargetInvocationException>(() => Ui.Click(form, "butEnter_Click"));
+            }
+            finally
+            {
+                Db.Exec("alter table xtoemrlog_gone rename to xtoemrlog");
+            }
         }
 
         [Fact]

@@ -74,7 +74,8 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
                   WHERE A.PATIENT_ID = B.PATIENT_ID";
             if (txtInpNo.Text.Length > 0)
             {
-                sql = sql + " AND A.INP_NO = '" + txtInpNo.Text.Replace("'", "''") + "'";
+                sql = sql + " AND A.INP_NO = '" + txtInpNo.Text.Replace("'", "''") + "'"
+                        + " AND B.DISCHARGE_DATE_TIME IS NOT NULL";
             }
             else
             {
@@ -176,9 +177,9 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
                 {
                     DALUse.ExecuteSql(strUpdateSql);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    ex.ToString();
+                    throw;
                 }
 
                 EmrToHis(strPatientId, strVisitId, "");
@@ -192,7 +193,7 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
 
         public void EmrToHis(string strPatientID, string strVisitID, string strFlag)
         {
-            if (ConfigurationManager.AppSettings["ClientConnectType"] != null) dbType = ConfigurationManager.AppSettings["ClientConnectType"].ToString();
+            if (ConfigurationManager.AppSettings["ClientConnectType"] != null) dbType = ConfigurationManager.AppSettings["ClientConnectType"].ToString().ToUpper();
 
             #region 查把病案首页数据  病人基本信息
 
@@ -542,6 +543,12 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
                 if (VisitDs.Tables[0].Rows.Count > 0)
                 {
                     DataRow visitRow = VisitDs.Tables[0].Rows[0];
+                        //清除以前的病案首页
+                        strSql = "delete ";
+                        if (dbType == "SQLSERVER") strSql += "bajk.dbo.BAJK08";
+                        if (dbType == "ORACLE") strSql += "BAJK08";
+                        strSql += " where KEY0801 = '" + IL_BRXH + "'";
+                        ExcuteDBSql("HISConnect", strSql);
                         strSql = "INSERT INTO ";
                         if (dbType == "SQLSERVER") strSql += "bajk.dbo.BAJK08";
                         if (dbType == "ORACLE") strSql += "BAJK08";
@@ -550,7 +557,7 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
        ,COL0821       ,COL0822       ,COL0823       ,COL0824       ,COL0825       ,COL0826       ,COL0827       ,COL0828       ,COL0829       ,COL0834       ,COL0835       ,COL0836       ,COL0837
        ,COL0838       ,COL0839       ,COL0841       ,COL0842       ,COL0844       ,COL0845       ,COL0846       ,COL0847       ,COL0848       ,COL0850       ,COL0852       ,COL0854       ,COL0856
        ,COL0857       ,COL0860       ,COL0861       ,COL0862       ,COL0863       ,COL0866,FLAG) VALUES ('";
-                        strSql = strSql + IL_BRXH + "','" + SqlText(visitRow["COL0801"]) + "','" + SqlText(visitRow["COL0802"]) + "',"
+                        strSql = strSql + IL_BRXH + "','" + SqlText(inpNo) + "','" + SqlText(visitRow["COL0802"]) + "',"
                                + (visitRow["COL0803"] == DBNull.Value ? "0" : (visitRow["COL0803"])) + "," + (visitRow["COL0804"] == DBNull.Value ? "0" : (visitRow["COL0804"])) + ",";
                         if (dbType == "SQLSERVER") strSql = strSql + "'" + (visitRow["COL0805"] == DBNull.Value ? "" : (visitRow["COL0805"])) + "'";
                         if (dbType == "ORACLE") strSql = strSql + "to_date('" + (visitRow["COL0805"] == DBNull.Value ? "" : (visitRow["COL0805"])) + "','YYYY-MM-DD HH24:MI:SS')";
@@ -912,19 +919,20 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
 
                     strExceptionLogSql = @"insert into XTOEMRLOG (LOG_SN,EVENT_ID,LOG_DATETIME,EXCEPTION_DBTYPE,EXCEPTION_STACKTRACE,CODE_ROW_NUM,EXCEPTION_SQLSTR,EXCEPTION_CONTENT,NOTE) VALUES(SEQ_XTOEMRLOG.NEXTVAL,'"
                                                 + System.Guid.NewGuid().ToString("N").ToUpper() + "',TO_DATE('" + DateTime.Now.ToString() + "','YYYY-MM-DD HH24:MI:SS'),'"
-                                                + strExceptionDBType + "','" + arrStackTrace[arrStackTrace.Length - 1] + "','"
-                                                + ex.StackTrace.Substring(ex.StackTrace.LastIndexOf(':') + 1) + "','" + strSql + "','" + ex.Message + "','"
+                                                + strExceptionDBType + "','" + SqlText(arrStackTrace[arrStackTrace.Length - 1]) + "','"
+                                                + SqlText(ex.StackTrace.Substring(ex.StackTrace.LastIndexOf(':') + 1)) + "','" + strSql + "','" + SqlText(ex.Message) + "','"
                                                 + (string.IsNullOrEmpty(strNote) ? "" : strNote) + "')";
                 }
                 else if (ex != null)
                 {
                     strExceptionLogSql = @"insert into XTOEMRLOG (LOG_SN,EVENT_ID,LOG_DATETIME,EXCEPTION_DBTYPE,EXCEPTION_STACKTRACE,CODE_ROW_NUM,EXCEPTION_SQLSTR,EXCEPTION_CONTENT,NOTE) VALUES(SEQ_XTOEMRLOG.NEXTVAL,'"
                                                 + System.Guid.NewGuid().ToString("N").ToUpper() + "',TO_DATE('" + DateTime.Now.ToString() + "','YYYY-MM-DD HH24:MI:SS'),'"
-                                                + strExceptionDBType + "','','','" + strSql + "','" + ex.Message + "','"
+                                                + strExceptionDBType + "','','','" + strSql + "','" + SqlText(ex.Message) + "','"
                                                 + (string.IsNullOrEmpty(strNote) ? "" : strNote) + "')";
                 }
 
-                ExcuteDBSql(EMRConnectionString, strExceptionLogSql);
+                // Not through ExcuteDBSql: a failed log insert must not be logged again.
+                DALUse.ExecuteSql(strExceptionLogSql);
                 resultBool = true;
             }
             catch (Exception ex1)
