@@ -82,10 +82,20 @@ namespace ELBEREX.Emr.Tests
             Ui.Get<ComboBoxEdit>(form, "cmbGroupNo").SelectedItem = "2";
             Assert.Equal("02", Beds());
 
+            // Ticking 儿科标识 lists the children due at once: at 02:00 those of 肛表 38.5 and above.
+            Choose("全部", 0);
+            Assert.Equal("01", Beds());
             Ui.Get<CheckEdit>(form, "checkBox1").Checked = true;
             Assert.Equal("床号 姓名 脉搏 肛表", Columns());
-            Choose("全部", 0);
             Assert.Equal("03", Beds());
+            // At 18:00 a normal 肛表 reading does not make a child due.
+            Db.Exec("insert into vital_signs_rec(patient_id, visit_id, recording_date, time_point, vital_signs, units, vital_signs_values_c, vital_signs_no) values ('T1', 1, @p0, @p1, '肛表', '℃', '37.0', 4)", Day, Day.AddHours(10));
+            Ui.Get<RadioGroup>(form, "rgTime").SelectedIndex = 4;
+            Assert.Equal("03", Beds());
+            // With the date cleared, the group's beds are listed.
+            Ui.Get<RadioGroup>(form, "rgTime").SelectedIndex = 0;
+            Ui.Get<DateEdit>(form, "dteTemp").Text = "";
+            Assert.Equal("01 02 03", Beds());
         }
 
         [Fact]

@@ -818,7 +818,7 @@ namespace ELBEREX.EmrTemperature
             dteTemp.Text = EmrSysPubFunction.getServerNow().Date.ToString();
             strSQL = "select dict_name from emr_dict_detail where class_code='TEMPERATURELABEL' order by order_no asc";
             DataTable dt = DALUse.Query(strSQL).Tables[0];
-            if (dt.Rows.Count > 0)
+            if (dt.Rows.Count > 5)
             {
                 rgTime.Properties.Items[0].Description = dt.Rows[0]["dict_name"].ToString();
                 rgTime.Properties.Items[1].Description = dt.Rows[1]["dict_name"].ToString();
@@ -1047,7 +1047,7 @@ namespace ELBEREX.EmrTemperature
 
         private DataTable getTreatTable(DataTable dtPat)
         {
-            if (dteTemp.DateTime.Equals(null)) return dtPat;
+            if (dteTemp.DateTime.Equals(DateTime.MinValue)) return dtPat;
             DataTable dtTreat = new DataTable();
             dtTreat = dtPat.Clone();
             bool has = false;
@@ -1420,7 +1420,7 @@ namespace ELBEREX.EmrTemperature
                                 double hei = 0;
                                 if (double.TryParse(r["vital_signs_values_c"].ToString(), out hei))
                                 {
-                                    if (hei > 38 || hei < 38.5)
+                                    if (hei > 38 || hei <= 35)
                                     {
                                         has = true;
                                         break;
@@ -1580,6 +1580,10 @@ namespace ELBEREX.EmrTemperature
                 GetVitalDict();
             }
             else { iModel = 0; GetVitalDict(); }
+            getBedListByWard(EmrSysPubVar.getDeptCode());
+            dtPat = getTreatTable(dtPat);
+            fillTempData(getHour(rgTime.SelectedIndex));
+            gcTemp.DataSource = dtPat;
         }
 
         public bool LoadForm(bool bl)
