@@ -18,9 +18,13 @@ namespace ELBEREX.MRCATALOGWS
         string m_strPatientId = "";
         private void btnQuery_Click(object sender, EventArgs e)
         {
-            // Date and staff boxes are cleared up front because the branches below only fill them
-            // when the column is non-null. A record without them would otherwise show the previous
-            // patient's values.
+            // Status, date and staff boxes are cleared up front because the branches below only
+            // fill them when the column is non-null. A record without them would otherwise show the
+            // previous patient's values. The patient for transfer is cleared too, so only a query
+            // that finds one visit selects it.
+            m_strPatientId = "";
+            txtMR_DOCTOR_PART_STATUS.Text = "";
+            txtMR_NURSE_PART_STATUS.Text = "";
             txtMR_BACK_DATE_TIME.Text = "";
             txtCATALOG_DATE.Text = "";
             txtPAPER_MR_RECEIVE_DATE.Text = "";
@@ -45,12 +49,10 @@ namespace ELBEREX.MRCATALOGWS
             ds = DALUse.Query(strSql);
             // Exactly one row is required. No match and several matches (for example a patient
             // with more than one discharged visit) both end in the "not found" message, and the
-            // fields from the previous query stay on screen.
+            // name and number fields from the previous query stay on screen.
             if (ds.Tables[0].Rows.Count == 1)//查询出来的病历只能有一个
             {
-                // This field gates the transfer button. It is set only on a single match and never
-                // cleared, so a later failed query leaves the earlier patient selected for
-                // transfer.
+                // This field gates the transfer button. It is set only on a single match.
                 m_strPatientId = ds.Tables[0].Rows[0]["patient_id"].ToString();
                 txtVisitId.Text = ds.Tables[0].Rows[0]["visit_id"].ToString();
                 txtName.Text = ds.Tables[0].Rows[0]["name"].ToString();
