@@ -68,6 +68,7 @@ namespace ELBEREX.Emr.Tests
                 cells.CurrentCell = cells[0, 1];
                 Assert.Equal("", report.Text);
                 cells.CurrentCell = cells[0, 0];
+                Assert.Equal("头颅未见异常", report.Text);
                 // The list is shown again with no exams in it.
                 grid.DataSource = ((DataTable)grid.DataSource).Clone();
                 Assert.Equal("", report.Text);
