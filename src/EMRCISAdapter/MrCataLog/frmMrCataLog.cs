@@ -52,8 +52,7 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
         /// <param name="e"></param>
         private void butSelect_Click(object sender, EventArgs e)
         {
-            string sql = "";
-            sql = @"SELECT B.PATIENT_ID,B.VISIT_ID,A.INP_NO,B.DISCHARGE_DATE_TIME,
+            string sql = @"SELECT B.PATIENT_ID,B.VISIT_ID,A.INP_NO,B.DISCHARGE_DATE_TIME,
                         A.NAME,
                         (SELECT USER_NAME
                            FROM USERS
@@ -145,42 +144,30 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
                     int count = 0;
                     object objCount = DALUse.GetSingle(strCount);
                     if (objCount != null) count = Convert.ToInt32(objCount.ToString());
-                    string insertsql = string.Empty;
+                    string moveSql;
                     if (count == 0)
                     {
-                        insertsql = "insert into mr_on_line_commit select * from mr_on_line where patient_id='" + strPatientId + "' and visit_id= " + strVisitId;
-                        DALUse.ExecuteSql(insertsql);
+                        moveSql = "insert into mr_on_line_commit select * from mr_on_line where patient_id='" + strPatientId + "' and visit_id= " + strVisitId;
+                        DALUse.ExecuteSql(moveSql);
                     }
-                    insertsql = "DELETE FROM MR_ON_LINE where patient_id='" + strPatientId + "' and visit_id= " + strVisitId;
-                    DALUse.ExecuteSql(insertsql);
+                    moveSql = "DELETE FROM MR_ON_LINE where patient_id='" + strPatientId + "' and visit_id= " + strVisitId;
+                    DALUse.ExecuteSql(moveSql);
                 }
 
-                TimeSpan strNowtime = EmrSysPubFunction.getServerNow().Subtract(Convert.ToDateTime(strOutDate));
-
-                string dates = string.Empty;
-                dates = strNowtime.Days.ToString();
+                TimeSpan sinceDischarge = EmrSysPubFunction.getServerNow().Subtract(Convert.ToDateTime(strOutDate));
 
                 //点击办编目，更新对应的状态
-                string null_change_date = string.Empty;
-
                 string strUpdateSql = @"UPDATE  PAT_VISIT
                          SET mr_doctor_part_status=3,mr_nurse_part_status=3,MR_BACK_MAN='" +
                EmrSysPubVar.getOperator() + "', MR_BACK_DATE_TIME = TO_DATE('" + DateTime.Now.ToShortDateString()
                + "','YYYY-MM-DD'),PAPER_MR_RECEIVE_OPER_DATE= TO_DATE('" + DateTime.Now.ToShortDateString()
-               + "','YYYY-MM-DD'),PAPER_MR_RETURNER = '" + EmrSysPubVar.getDbUser() + "',PAPER_MR_OFFSET_DAYS = " + strNowtime.Days.ToString()
+               + "','YYYY-MM-DD'),PAPER_MR_RETURNER = '" + EmrSysPubVar.getDbUser() + "',PAPER_MR_OFFSET_DAYS = " + sinceDischarge.Days.ToString()
                + ", CATALOGER='" + EmrSysPubVar.getOperator() + "',CATALOG_DATE =  TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString()
                + "','YYYY-MM-DD'),PAPER_MR_RECEIVE_DATE=TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString()
                + "','YYYY-MM-DD'),PAPER_MR_RECEIVER='" + EmrSysPubVar.getOperator()
                + "' where patient_id = '" + strPatientId + "' and visit_id = '" + strVisitId + "' ";
 
-                try
-                {
-                    DALUse.ExecuteSql(strUpdateSql);
-                }
-                catch (Exception)
-                {
-                    throw;
-                }
+                DALUse.ExecuteSql(strUpdateSql);
 
                 EmrToHis(strPatientId, strVisitId, "");
             }
@@ -504,7 +491,6 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
 
             //获取病案法病人流水号
             string IL_BRXH = "0";
-            strSql = string.Empty;
             strSql = "SELECT MAX(KEY0801) IL_BRXH FROM ";
             if (dbType == "SQLSERVER") strSql += " bajk.dbo.BAJK08";
             if (dbType == "ORACLE") strSql += "BAJK08";
@@ -524,16 +510,12 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
             if (dbType == "SQLSERVER") strSql += "bajk.dbo.BAJK08";
             if (dbType == "ORACLE") strSql += "BAJK08";
             strSql += " where COL0801 = '" + SqlText(inpNo) + "'";
-            string strKEY0801 = string.Empty;
-            string strCOL0804 = string.Empty;
             DataSet ilDs = GetDBDataSet("HISConnect", strSql);
             if (ilDs.Tables.Count > 0)
             {
                 if (ilDs.Tables[0].Rows.Count > 0)
                 {
                     IL_BRXH = ilDs.Tables[0].Rows[0]["KEY0801"].ToString().Trim();
-                    strKEY0801 = ilDs.Tables[0].Rows[0]["COL0801"].ToString().Trim();
-                    strCOL0804 = ilDs.Tables[0].Rows[0]["COL0804"].ToString().Trim();
                 }
             }
 
@@ -623,14 +605,7 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
                                           : (diagRow["diagnosis_code"])) + "',COL0855 = '" + SqlText(diagRow["Treat_Result"]) + "'" 
                                    + " WHERE KEY0801 = '" + IL_BRXH + "'";
                              
-                            try
-                            {
-                                ExcuteDBSql("HISConnect", strSql);
-                            }
-                            catch (Exception e)
-                            {
-                                throw e;
-                            }
+                            ExcuteDBSql("HISConnect", strSql);
 
                         }
                         else
@@ -640,14 +615,7 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
                             if (dbType == "ORACLE") strSql += "BAJK09";
                             strSql = strSql + " (KEY0901, KEY0902, KEY0903, COL0901, COL0902) VALUES ('"
                                    + IL_BRXH + "','" + SqlText(diagRow["diagnosis_type"]) + "','" + SqlText(diagRow["diagnosis_no"]) + "','" + SqlText(diagRow["diagnosis_code"] == DBNull.Value ? "0" : (diagRow["diagnosis_code"])) + "','" + SqlText(diagRow["Treat_Result"]) + "')";
-                            try
-                            {
-                                ExcuteDBSql("HISConnect", strSql);
-                            }
-                            catch (Exception e)
-                            {
-                                throw e;
-                            }
+                            ExcuteDBSql("HISConnect", strSql);
 
                         }
                     }
@@ -683,14 +651,7 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
                         strSql = strSql + ",'" + SqlText(operRow["operation_code"] == DBNull.Value ? "0" : (operRow["operation_code"])) + "','" 
                                 + SqlText(operRow["wound_grade"]) + "','" + SqlText(operRow["operator"]) + "','" + SqlText(operRow["first_assistant"]) + "','" 
                                 + SqlText(operRow["second_assistant"]) + "','" + SqlText(operRow["anesthesia_doctor"]) + "')";
-                        try
-                        {
-                            ExcuteDBSql("HISConnect", strSql);
-                        }
-                        catch (Exception e)
-                        {
-                            throw e;
-                        }
+                        ExcuteDBSql("HISConnect", strSql);
                     }
                 }
             }
@@ -708,20 +669,16 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
             string strSql = "";
 
             #region 同步职业字典
-            DataSet dataset = new DataSet();
-
-            object[] agrs = new object[1];
-
             strSql = "SELECT * FROM ";
             if (dbType == "SQLSERVER") strSql += "batj.dbo.GY_GYDM";
             if (dbType == "ORACLE") strSql += "GY_GYDM";
             strSql += " WHERE DMLB = '3'";
-            DataSet ds = GetDBDataSet("HISConnect", strSql);
-            if (ds.Tables.Count > 0)
+            DataSet dsOccupation = GetDBDataSet("HISConnect", strSql);
+            if (dsOccupation.Tables.Count > 0)
             {
                 strSql = @"DELETE EMR_DICT_DETAIL WHERE CLASS_CODE = 'OCCUPATION'";
                 ExcuteDBSql(EMRConnectionString, strSql);
-                foreach (DataRow row in ds.Tables[0].Rows)
+                foreach (DataRow row in dsOccupation.Tables[0].Rows)
                 {
                     strSql = "INSERT INTO EMR_DICT_DETAIL(CLASS_CODE,DICT_CODE,DICT_NAME,INPUT_CODE) VALUES ('OCCUPATION','" + SqlText(row["DM"]) + "','" + SqlText(row["MC"]) + "','" + SqlText(row["SRM1"]) + "')";
                     ExcuteDBSql(EMRConnectionString, strSql);
@@ -734,12 +691,12 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
             if (dbType == "SQLSERVER") strSql += "batj.dbo.GY_GYDM";
             if (dbType == "ORACLE") strSql += "GY_GYDM";
             strSql += " WHERE DMLB = '6'";
-            DataSet ds1 = GetDBDataSet("HISConnect", strSql);
-            if (ds1.Tables.Count > 0)
+            DataSet dsAgency = GetDBDataSet("HISConnect", strSql);
+            if (dsAgency.Tables.Count > 0)
             {
                 strSql = @"DELETE EMR_DICT_DETAIL WHERE CLASS_CODE = 'JG'";
                 ExcuteDBSql(EMRConnectionString, strSql);
-                foreach (DataRow row in ds1.Tables[0].Rows)
+                foreach (DataRow row in dsAgency.Tables[0].Rows)
                 {
                     strSql = "INSERT INTO EMR_DICT_DETAIL(CLASS_CODE,DICT_CODE,DICT_NAME,INPUT_CODE) VALUES ('JG','" + SqlText(row["DM"]) + "','" + SqlText(row["MC"]) + "','" + SqlText(row["SRM1"]) + "')";
                     ExcuteDBSql(EMRConnectionString, strSql);
@@ -752,12 +709,12 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
             if (dbType == "SQLSERVER") strSql += "batj.dbo.GY_GYDM";
             if (dbType == "ORACLE") strSql += "GY_GYDM";
             strSql += " WHERE DMLB = '8'";
-            DataSet ds2 = GetDBDataSet("HISConnect", strSql);
-            if (ds2.Tables.Count > 0)
+            DataSet dsNation = GetDBDataSet("HISConnect", strSql);
+            if (dsNation.Tables.Count > 0)
             {
                 strSql = @"DELETE EMR_DICT_DETAIL WHERE CLASS_CODE = 'NATION'";
                 ExcuteDBSql(EMRConnectionString, strSql);
-                foreach (DataRow row in ds2.Tables[0].Rows)
+                foreach (DataRow row in dsNation.Tables[0].Rows)
                 {
                     strSql = "INSERT INTO EMR_DICT_DETAIL(CLASS_CODE,DICT_CODE,DICT_NAME,INPUT_CODE) VALUES ('NATION','" + SqlText(row["DM"]) + "','" + SqlText(row["MC"]) + "','" + SqlText(row["SRM1"]) + "')";
                     ExcuteDBSql(EMRConnectionString, strSql);
@@ -770,12 +727,12 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
             if (dbType == "SQLSERVER") strSql += "batj.dbo.GY_GYDM";
             if (dbType == "ORACLE") strSql += "GY_GYDM";
             strSql += " WHERE DMLB = '2'";
-            DataSet ds3 = GetDBDataSet("HISConnect", strSql);
-            if (ds3.Tables.Count > 0)
+            DataSet dsRelation = GetDBDataSet("HISConnect", strSql);
+            if (dsRelation.Tables.Count > 0)
             {
                 strSql = @"DELETE EMR_DICT_DETAIL WHERE CLASS_CODE = 'GX'";
                 ExcuteDBSql(EMRConnectionString, strSql);
-                foreach (DataRow row in ds3.Tables[0].Rows)
+                foreach (DataRow row in dsRelation.Tables[0].Rows)
                 {
                     strSql = "INSERT INTO EMR_DICT_DETAIL(CLASS_CODE,DICT_CODE,DICT_NAME,INPUT_CODE) VALUES ('GX','" + SqlText(row["DM"]) + "','" + SqlText(row["MC"]) + "','" + SqlText(row["SRM1"]) + "')";
                     ExcuteDBSql(EMRConnectionString, strSql);
@@ -788,12 +745,12 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
             if (dbType == "SQLSERVER") strSql += "batj.dbo.GY_GYDM";
             if (dbType == "ORACLE") strSql += "GY_GYDM";
             strSql += " WHERE DMLB = '7'";
-            DataSet ds4 = GetDBDataSet("HISConnect", strSql);
-            if (ds4.Tables.Count > 0)
+            DataSet dsMarriage = GetDBDataSet("HISConnect", strSql);
+            if (dsMarriage.Tables.Count > 0)
             {
                 strSql = @"DELETE EMR_DICT_DETAIL WHERE CLASS_CODE = 'HY'";
                 ExcuteDBSql(EMRConnectionString, strSql);
-                foreach (DataRow row in ds4.Tables[0].Rows)
+                foreach (DataRow row in dsMarriage.Tables[0].Rows)
                 {
                     strSql = "INSERT INTO EMR_DICT_DETAIL(CLASS_CODE,DICT_CODE,DICT_NAME,INPUT_CODE) VALUES ('HY','" + SqlText(row["DM"]) + "','" + SqlText(row["MC"]) + "','" + SqlText(row["SRM1"]) + "')";
                     ExcuteDBSql(EMRConnectionString, strSql);
@@ -830,8 +787,8 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
                 object[] myEmrGenralObject = new object[1];
                 if (DBType == EMRConnectionString) myEmrGenralObject[0] = "EMR"; else myEmrGenralObject[0] = "HIS";
                 string strUserInfo = EmrSysWebservicesUse.myEmrGenralStr(myEmrGenralObject);
-                string connstr2 = setting.ConnectionString.Replace("UserInfo_Replace", strUserInfo);
-                conn.ConnectionString = connstr2;
+                string strConn = setting.ConnectionString.Replace("UserInfo_Replace", strUserInfo);
+                conn.ConnectionString = strConn;
                 try
                 {
                     conn.Open();
@@ -864,7 +821,7 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
         private int ExcuteDBSql(string DBType, string cmdtxt)
         {
             int returnnum = 0;
-            string strsql = "";
+            string strLogSql = "";
             ConnectionStringSettings setting = ConfigurationManager.ConnectionStrings[DBType];
             DbProviderFactory factory = DbProviderFactories.GetFactory(setting.ProviderName);
             using (DbConnection conn = factory.CreateConnection())
@@ -872,16 +829,16 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
                 object[] myEmrGenralObject = new object[1];
                 if (DBType == EMRConnectionString) myEmrGenralObject[0] = "EMR"; else myEmrGenralObject[0] = "BAJK";
                 string strUserInfo = EmrSysWebservicesUse.myEmrGenralStr(myEmrGenralObject);
-                string connstr2 = setting.ConnectionString.Replace("UserInfo_Replace", strUserInfo);
+                string strConn = setting.ConnectionString.Replace("UserInfo_Replace", strUserInfo);
 
-                conn.ConnectionString = connstr2;
+                conn.ConnectionString = strConn;
                 conn.Open();
 
                 DbCommand cmd = conn.CreateCommand();
                 try
                 {
                     cmd.CommandText = cmdtxt;	//保存原始的命令语句
-                    strsql = cmdtxt.Length > 3000 ? cmdtxt.Substring(0, 3000) : cmdtxt;//只记录SQL前3000个字符
+                    strLogSql = cmdtxt.Length > 3000 ? cmdtxt.Substring(0, 3000) : cmdtxt;//只记录SQL前3000个字符
                     returnnum = cmd.ExecuteNonQuery();
 
                     conn.Close();
@@ -890,7 +847,7 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
                 {
                     if (conn.State == ConnectionState.Open)
                         conn.Close();
-                    ExceptionLoger(DBType, strsql, e, "");	//记录异常执行的sql语句
+                    ExceptionLoger(DBType, strLogSql, e, "");	//记录异常执行的sql语句
                     throw e;
                 }
             }
@@ -935,9 +892,8 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
                 DALUse.ExecuteSql(strExceptionLogSql);
                 resultBool = true;
             }
-            catch (Exception ex1)
+            catch (Exception)
             {
-                string strErr = ex1.ToString();
             }
             return resultBool;
         }
