@@ -32,10 +32,9 @@ namespace ELBEREX.MRCATALOGWS
             txtCATALOGER.Text = "";
             txtPAPER_MR_RECEIVER.Text = "";
 
-            string strSql = string.Empty;
             // Only discharged visits are searched. A patient still in hospital is never found
             // here.
-            strSql = "select b.*,a.name,a.inp_no as inp_noa from pat_master_index a,pat_visit b where a.patient_id=b.patient_id and b.discharge_date_time is not null  "; 
+            string strSql = "select b.*,a.name,a.inp_no as inp_noa from pat_master_index a,pat_visit b where a.patient_id=b.patient_id and b.discharge_date_time is not null  "; 
             if (rbtnId.Checked)
                 strSql += " and a.patient_id='" + txtINP_NO.Text.Trim().Replace("'", "''") + "'";
             else if (rbtnName.Checked)
@@ -45,8 +44,7 @@ namespace ELBEREX.MRCATALOGWS
             else if (rbtnNamePhonetic.Checked)
                 strSql += " and a.name_phonetic='" + txtINP_NO.Text.Trim().ToUpper().Replace("'", "''") + "'";
 
-            DataSet ds = new DataSet();
-            ds = DALUse.Query(strSql);
+            DataSet ds = DALUse.Query(strSql);
             // Exactly one row is required. No match and several matches (for example a patient
             // with more than one discharged visit) both end in the "not found" message, and the
             // name and number fields from the previous query stay on screen.
@@ -174,18 +172,10 @@ namespace ELBEREX.MRCATALOGWS
         {
             if (m_strPatientId.Trim().Length > 0)
             {
-                try
-                {
-                    // The visit comes from the read-only box filled by the last successful query.
-                    EmrSysWebservicesUse.myEmrToHis(m_strPatientId, txtVisitId.Text,"");
-                    MessageBox.Show("转移成功！");
-                }
-                catch (Exception ex)
-                {
-                    // The exception is rethrown to the caller, so a failed transfer never shows
-                    // the success message.
-                    throw ex;
-                }
+                // The visit comes from the read-only box filled by the last successful query. A failed
+                // transfer throws before the success message.
+                EmrSysWebservicesUse.myEmrToHis(m_strPatientId, txtVisitId.Text,"");
+                MessageBox.Show("转移成功！");
             }
             else
             {
@@ -204,10 +194,9 @@ namespace ELBEREX.MRCATALOGWS
         {
             if (MessageBox.Show("确实要取消该患者的病历签收？", "提示：", MessageBoxButtons.OKCancel) == DialogResult.OK)
             {
-                string strSql = "";
                 // The keys come from the read-only boxes of the last successful query. The visit
                 // id is inserted unquoted, so it must stay numeric.
-                strSql = "update pat_visit set mr_back_man=null,mr_back_date_time=null where patient_id='"+txtPatId.Text.Replace("'", "''")+"' and visit_id="+txtVisitId.Text+"";
+                string strSql = "update pat_visit set mr_back_man=null,mr_back_date_time=null where patient_id='"+txtPatId.Text.Replace("'", "''")+"' and visit_id="+txtVisitId.Text;
                 // Nothing is shown when no row matched.
                 if (DALUse.ExecuteSql(strSql) > 0)
                 {
@@ -220,27 +209,27 @@ namespace ELBEREX.MRCATALOGWS
         {
             #region 设置取消签收按钮
             //判断是否可以取消签收
-            string sql = "select settingvalue from goal_setting_table where settingid='20100316W001' and settingmodule='MRCATALOG'";
+            string cancelSql = "select settingvalue from goal_setting_table where settingid='20100316W001' and settingmodule='MRCATALOG'";
             // A missing setting leaves this at 0 and the button stays hidden. A non-integer value
             // makes Convert.ToInt32 throw during load.
-            int i = 0;
-            object obj = DALUse.GetSingle(sql);
-            if (obj != null)
-                i = Convert.ToInt32(obj.ToString());
-            if (i > 0)
+            int cancelSetting = 0;
+            object cancelValue = DALUse.GetSingle(cancelSql);
+            if (cancelValue != null)
+                cancelSetting = Convert.ToInt32(cancelValue.ToString());
+            if (cancelSetting > 0)
                 btnCancelReceive.Visible = true;
             #endregion
 
             #region 设置校对病案号标记按钮
             //判断是否可以校对病案号
-            string sql1 = "select settingvalue from goal_setting_table where settingid='20100506W001' and settingmodule='MRCATALOG'";
-            int i1 = 0;
-            object obj1 = DALUse.GetSingle(sql1);
-            if (obj1 != null)
-                i1 = Convert.ToInt32(obj1.ToString());
+            string aliasSql = "select settingvalue from goal_setting_table where settingid='20100506W001' and settingmodule='MRCATALOG'";
+            int aliasSetting = 0;
+            object aliasValue = DALUse.GetSingle(aliasSql);
+            if (aliasValue != null)
+                aliasSetting = Convert.ToInt32(aliasValue.ToString());
             // A value of 1 or more shows the alias label, box and mark button together. They are
             // only meaningful as a set.
-            if (i1 > 0)
+            if (aliasSetting > 0)
             {
                 lablSE.Visible = true;
                 txtINP_NO_ALIAS.Visible = true;
@@ -262,8 +251,7 @@ namespace ELBEREX.MRCATALOGWS
             {
                 if (txtINP_NO_ALIAS.Text.Length > 0)
                 {
-                    string strSql = "";
-                    strSql = "update pat_visit set INP_NO_ALIAS='" + txtINP_NO_ALIAS.Text.Replace("'", "''") + "' where patient_id='" + txtPatId.Text.Replace("'", "''") + "' and visit_id="+txtVisitId.Text+"";
+                    string strSql = "update pat_visit set INP_NO_ALIAS='" + txtINP_NO_ALIAS.Text.Replace("'", "''") + "' where patient_id='" + txtPatId.Text.Replace("'", "''") + "' and visit_id="+txtVisitId.Text;
                     // Confirmation appears only when a row was actually updated.
                     if (DALUse.ExecuteSql(strSql) > 0)
                     {
