@@ -15,17 +15,16 @@ namespace ELBEREX.EMRCISAdapter
 
         private void frmGetHisNurseOrder_Load(object sender, EventArgs e) {
             this.Hide();
-            object[] obj = new object[] { "Get_x_exam_no",
+            object[] args = new object[] { "Get_x_exam_no",
                 EmrSysPubVar.getCurPatientID(), EmrSysPubVar.getCurPatientVisitID()
             };
             //获取病人检验信息索引号
-            string retstr = EmrSysWebservicesUse.myEmrGenralStr(obj);
+            string strIndexNo = EmrSysWebservicesUse.myEmrGenralStr(args);
             // When the service returns null, nothing is started and the form closes at once, so
             // ShowDialog returns.
-            if (retstr != null) {
-                Process[] processes;
+            if (strIndexNo != null) {
                 //先删除原有的检验指针进程
-                processes = Process.GetProcesses();
+                Process[] processes = Process.GetProcesses();
                 foreach (Process process in processes) {
                     if (process.ProcessName == "zyys") {
                         process.Kill();
@@ -45,15 +44,15 @@ namespace ELBEREX.EMRCISAdapter
                 // assumes it starts in the folder that holds the copied files; the later ".."
                 // restore only works if nothing else changes the directory meanwhile.
                 Environment.CurrentDirectory = "bqxt";
-                Process process1 = Process.Start(@"ftp.exe");
-                if (process1 != null) {
+                Process ftpProcess = Process.Start(@"ftp.exe");
+                if (ftpProcess != null) {
                     // Blocks the UI thread until the downloader exits, so bqgl.exe is checked only
                     // after the download finishes.
-                    process1.WaitForExit();
+                    ftpProcess.WaitForExit();
                 }
                 //下载完压缩包后，对进程进行切换
                 if (File.Exists("bqgl.exe")) {
-                    Process process2 = Process.Start(@"bqgl.exe", EmrSysPubVar.getUserID());
+                    Process.Start(@"bqgl.exe", EmrSysPubVar.getUserID());
                 }
                 //切回原目录
                 Environment.CurrentDirectory = "..";

@@ -58,9 +58,9 @@ namespace ELBEREX.EMRCISAdapter
         {
             this.Hide();
 
-            object[] st = new object[] { "Get_x_exam_no", EmrSysPubVar.getCurPatientID(), EmrSysPubVar.getCurPatientVisitID() };
-            string strInfo = EmrSysWebservicesUse.myEmrGenralStr(st);
-            if (strInfo != null)
+            object[] args = new object[] { "Get_x_exam_no", EmrSysPubVar.getCurPatientID(), EmrSysPubVar.getCurPatientVisitID() };
+            string strIndexNo = EmrSysWebservicesUse.myEmrGenralStr(args);
+            if (strIndexNo != null)
             {
 
                 Process[] myProcesses = Process.GetProcesses();//获取系统中运行的所有进程  
@@ -82,16 +82,16 @@ namespace ELBEREX.EMRCISAdapter
                     File.Copy("libjcc.dll", @"zyys\libjcc.dll", true);
                 }
                 Environment.CurrentDirectory = @"zyys";
-                Process myPross = Process.Start(@"ftp.exe");
+                Process ftpProcess = Process.Start(@"ftp.exe");
 
-                if (myPross != null)
+                if (ftpProcess != null)
                 {
-                    myPross.WaitForExit();//用阻塞UI框架线程来同步等待  
+                    ftpProcess.WaitForExit();//用阻塞UI框架线程来同步等待  
                 }
 
                 if (File.Exists("zyys.exe"))
                 {
-                    Process.Start("zyys.exe", EmrSysPubVar.getUserID() + "^" + strInfo);
+                    Process.Start("zyys.exe", EmrSysPubVar.getUserID() + "^" + strIndexNo);
                 }
                 Environment.CurrentDirectory = @"..";
             }

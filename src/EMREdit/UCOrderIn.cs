@@ -61,8 +61,7 @@ namespace ELBEREX.EMREdit
             // Single quotes in the patient ID are doubled so it cannot close the SQL literal, and
             // a null ID is queried as an empty string.
             strSQL = "select a.ward_code,b.bed_label from Pats_In_Hospital a,bed_rec b where a.ward_code=b.ward_code and a.bed_no=b.bed_no AND a.patient_id='" + (strPatientID ?? "").Replace("'", "''") + "' and a.visit_id=" + nVisitID + " ";
-            DataTable rdTable = new DataTable();
-            rdTable = DALUse.Query(strSQL).Tables[0];
+            DataTable rdTable = DALUse.Query(strSQL).Tables[0];
             // With no matching inpatient row, the program still gets three comma-separated fields,
             // all empty.
             string orderptstr = ",,";
@@ -70,7 +69,7 @@ namespace ELBEREX.EMREdit
             {
                 // Only the first matching row is used.
                 DataRow dr = rdTable.Rows[0];
-                orderptstr = EmrSysPubVar.getUserID() + "," + dr["ward_code"].ToString() + "," + dr["bed_label"].ToString() + "";
+                orderptstr = EmrSysPubVar.getUserID() + "," + dr["ward_code"].ToString() + "," + dr["bed_label"].ToString();
             }
             try
             {
