@@ -543,8 +543,8 @@ namespace ELBEREX.EmrTemperature
 
         private string strSQL;
 
-        private int CellX = -1;
-        private int CellY = -1;
+        private int nEditRow = -1;
+        private int nEditColumn = -1;
         private int nTimeCell = 2;
 
         private int iModel = 0;
@@ -610,29 +610,29 @@ namespace ELBEREX.EmrTemperature
 
         }
 
-        private string getHour(int IHour)
+        private string getHour(int nTimeIndex)
         {
-            if (IHour.Equals(0))
+            if (nTimeIndex.Equals(0))
             {
                 return "2";
             }
-            else if (IHour.Equals(1))
+            else if (nTimeIndex.Equals(1))
             {
                 return "6";
             }
-            else if (IHour.Equals(2))
+            else if (nTimeIndex.Equals(2))
             {
                 return "10";
             }
-            else if (IHour.Equals(3))
+            else if (nTimeIndex.Equals(3))
             {
                 return "14";
             }
-            else if (IHour.Equals(4))
+            else if (nTimeIndex.Equals(4))
             {
                 return "18";
             }
-            else if (IHour.Equals(5))
+            else if (nTimeIndex.Equals(5))
             {
                 return "22";
             }
@@ -713,11 +713,11 @@ namespace ELBEREX.EmrTemperature
                 DataTable dtTmp = DALUse.Query(strSQL).Tables[0];
                 foreach (DataRow r in dtTmp.Rows)
                 {
-                    foreach (DataRow ro in dtVitalSignDict.Select("TIME_CELL=6"))
+                    foreach (DataRow rDict in dtVitalSignDict.Select("TIME_CELL=6"))
                     {
-                        if (ro["vital_signs"].ToString().Equals(r["VITAL_SIGNS"].ToString()))
+                        if (rDict["vital_signs"].ToString().Equals(r["VITAL_SIGNS"].ToString()))
                         {
-                            dr[ro["vital_signs"].ToString()] = r["VITAL_SIGNS_VALUES_C"];
+                            dr[rDict["vital_signs"].ToString()] = r["VITAL_SIGNS_VALUES_C"];
                         }
                     }
 
@@ -733,11 +733,11 @@ namespace ELBEREX.EmrTemperature
                     DataTable dtTmp2 = DALUse.Query(strSQL).Tables[0];
                     foreach (DataRow r in dtTmp2.Rows)
                     {
-                        foreach (DataRow ro in dtVitalSignDict.Select("TIME_CELL=1"))
+                        foreach (DataRow rDict in dtVitalSignDict.Select("TIME_CELL=1"))
                         {
-                            if (ro["vital_signs"].ToString().Equals(r["VITAL_SIGNS"].ToString()))
+                            if (rDict["vital_signs"].ToString().Equals(r["VITAL_SIGNS"].ToString()))
                             {
-                                dr[ro["vital_signs"].ToString()] = r["VITAL_SIGNS_VALUES_C"];
+                                dr[rDict["vital_signs"].ToString()] = r["VITAL_SIGNS_VALUES_C"];
                             }
                         }
                     }
@@ -757,10 +757,10 @@ namespace ELBEREX.EmrTemperature
 
         private void tsbtnSymbol1_Click(object sender, EventArgs e)
         {
-            if (CellX >= 0 && CellY >= 0)
+            if (nEditRow >= 0 && nEditColumn >= 0)
             {
-                DataRow dr = this.gvTemp.GetDataRow(CellX);
-                dr[CellY] = dr[CellY] + this.tsbtnSymbol1.Text;
+                DataRow dr = this.gvTemp.GetDataRow(nEditRow);
+                dr[nEditColumn] = dr[nEditColumn] + this.tsbtnSymbol1.Text;
                 this.gvTemp.UpdateCurrentRow();
             }
         }
@@ -839,14 +839,14 @@ namespace ELBEREX.EmrTemperature
 
         private void gvTemp_HiddenEditor(object sender, EventArgs e)
         {
-            this.CellX = -1;
-            this.CellY = -1;
+            this.nEditRow = -1;
+            this.nEditColumn = -1;
         }
 
         private void gvTemp_ShownEditor(object sender, EventArgs e)
         {
-            this.CellX = gvTemp.FocusedRowHandle;
-            this.CellY =  gvTemp.FocusedColumn.ColumnHandle;
+            this.nEditRow = gvTemp.FocusedRowHandle;
+            this.nEditColumn =  gvTemp.FocusedColumn.ColumnHandle;
         }
 
         #region XX
@@ -886,8 +886,8 @@ namespace ELBEREX.EmrTemperature
                         //验证
                         if (r["DATA_TYPE"] != DBNull.Value && r["DATA_TYPE"].ToString().Equals("N"))
                         {
-                            decimal dd = 0;
-                            if (!decimal.TryParse(dr[r["VITAL_SIGNS"].ToString()].ToString(), out dd))
+                            decimal dValue = 0;
+                            if (!decimal.TryParse(dr[r["VITAL_SIGNS"].ToString()].ToString(), out dValue))
                             {
                                 System.Windows.Forms.MessageBox.Show(dr["BED_LABEL"].ToString() + " 的 " + dr["NAME"].ToString() + " '" + r["VITAL_SIGNS"].ToString() + "'非数值型，请重新填写！", "提示：");
                                 return;
@@ -898,7 +898,7 @@ namespace ELBEREX.EmrTemperature
                                 {
                                     if (Convert.ToDecimal(dr[r["VITAL_SIGNS"].ToString()].ToString()) > Convert.ToDecimal(r["MAX_VALUE"].ToString()) || Convert.ToDecimal(dr[r["VITAL_SIGNS"].ToString()].ToString()) < Convert.ToDecimal(r["MIN_VALUE"].ToString()))
                                     {
-                                        System.Windows.Forms.MessageBox.Show(dr["BED_LABEL"].ToString() + " 的 " + dr["NAME"].ToString() + " '" + r["VITAL_SIGNS"].ToString() + "'的值必须大于" + r["MIN_VALUE"].ToString() + "少于" + r["MAX_VALUE"].ToString() + "", "提示：");
+                                        System.Windows.Forms.MessageBox.Show(dr["BED_LABEL"].ToString() + " 的 " + dr["NAME"].ToString() + " '" + r["VITAL_SIGNS"].ToString() + "'的值必须大于" + r["MIN_VALUE"].ToString() + "少于" + r["MAX_VALUE"].ToString(), "提示：");
                                         return;
                                     }
                                 }
@@ -921,8 +921,8 @@ namespace ELBEREX.EmrTemperature
                             //验证
                             if (r["DATA_TYPE"] != DBNull.Value && r["DATA_TYPE"].ToString().Equals("N"))
                             {
-                                decimal dd = 0;
-                                if (!decimal.TryParse(dr[r["VITAL_SIGNS"].ToString()].ToString(), out dd))
+                                decimal dValue = 0;
+                                if (!decimal.TryParse(dr[r["VITAL_SIGNS"].ToString()].ToString(), out dValue))
                                 {
                                     System.Windows.Forms.MessageBox.Show(dr["BED_LABEL"].ToString() + " 的 " + dr["NAME"].ToString() + " '" + r["VITAL_SIGNS"].ToString() + "'非数值型，请重新填写！", "提示：");
                                     return;
@@ -933,7 +933,7 @@ namespace ELBEREX.EmrTemperature
                                     {
                                         if (Convert.ToDecimal(dr[r["VITAL_SIGNS"].ToString()].ToString()) > Convert.ToDecimal(r["MAX_VALUE"].ToString()) || Convert.ToDecimal(dr[r["VITAL_SIGNS"].ToString()].ToString()) < Convert.ToDecimal(r["MIN_VALUE"].ToString()))
                                         {
-                                            System.Windows.Forms.MessageBox.Show(dr["BED_LABEL"].ToString() + " 的 " + dr["NAME"].ToString() + " '" + r["VITAL_SIGNS"].ToString() + "'的值必须大于" + r["MIN_VALUE"].ToString() + "少于" + r["MAX_VALUE"].ToString() + "", "提示：");
+                                            System.Windows.Forms.MessageBox.Show(dr["BED_LABEL"].ToString() + " 的 " + dr["NAME"].ToString() + " '" + r["VITAL_SIGNS"].ToString() + "'的值必须大于" + r["MIN_VALUE"].ToString() + "少于" + r["MAX_VALUE"].ToString(), "提示：");
                                             return;
                                         }
                                     }
@@ -1048,8 +1048,7 @@ namespace ELBEREX.EmrTemperature
         private DataTable getTreatTable(DataTable dtPat)
         {
             if (dteTemp.DateTime.Equals(DateTime.MinValue)) return dtPat;
-            DataTable dtTreat = new DataTable();
-            dtTreat = dtPat.Clone();
+            DataTable dtTreat = dtPat.Clone();
             bool has = false;
 
             switch (iModel)
@@ -1063,15 +1062,14 @@ namespace ELBEREX.EmrTemperature
                             strSQL = @"select t.vital_signs_values_c from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='体温' and t.TIME_POINT<="
                                 + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 02:00:00", false, false) +
                                 " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-1).ToString("yyyy-MM-dd") + " 02:00:00", false, false) + " ";
-                            DataTable dtTmp = new DataTable();
-                            dtTmp = DALUse.Query(strSQL).Tables[0];
+                            DataTable dtTmp = DALUse.Query(strSQL).Tables[0];
                             foreach (DataRow r in dtTmp.Rows)
                             {
-                                double hei = 0;
+                                double dTemperature = 0;
 
-                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out hei))
+                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out dTemperature))
                                 {
-                                    if (hei >= 39 || hei <= 35)
+                                    if (dTemperature >= 39 || dTemperature <= 35)
                                     {
                                         has = true;
                                         break;
@@ -1084,14 +1082,13 @@ namespace ELBEREX.EmrTemperature
                             strSQL = @"select t.vital_signs_values_c from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='体温' and t.TIME_POINT<="
                                 + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 06:00:00", false, false) +
                                 " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-3).ToString("yyyy-MM-dd") + " 06:00:00", false, false) + " ";
-                            DataTable dtTmp = new DataTable();
-                            dtTmp = DALUse.Query(strSQL).Tables[0];
+                            DataTable dtTmp = DALUse.Query(strSQL).Tables[0];
                             foreach (DataRow r in dtTmp.Rows)
                             {
-                                double hei = 0;
-                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out hei))
+                                double dTemperature = 0;
+                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out dTemperature))
                                 {
-                                    if (hei >= 37.5)
+                                    if (dTemperature >= 37.5)
                                     {
                                         has = true;
                                         break;
@@ -1108,14 +1105,13 @@ namespace ELBEREX.EmrTemperature
                             strSQL = " select t.vital_signs_values_c from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='体温' and t.TIME_POINT<="
                                 + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 06:00:00", false, false) +
                                 " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-1).ToString("yyyy-MM-dd") + " 06:00:00", false, false) + " ";
-                            DataTable dtHei = new DataTable();
-                            dtHei = DALUse.Query(strSQL).Tables[0];
-                            foreach (DataRow r in dtHei.Rows)
+                            DataTable dtLastDay = DALUse.Query(strSQL).Tables[0];
+                            foreach (DataRow r in dtLastDay.Rows)
                             {
-                                double hei = 0;
-                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out hei))
+                                double dTemperature = 0;
+                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out dTemperature))
                                 {
-                                    if (hei <= 35)
+                                    if (dTemperature <= 35)
                                     {
                                         has = true;
                                         break;
@@ -1131,10 +1127,10 @@ namespace ELBEREX.EmrTemperature
                             strSQL = " select count(t.vital_signs_values_c) from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='表顶注释' and t.vital_signs_values_c like '手术%'  and t.TIME_POINT<="
                                + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 06:00:00", false, false) +
                                " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-3).ToString("yyyy-MM-dd") + " 06:00:00", false, false) + " ";
-                            var count1 = DALUse.GetCount(strSQL);
-                            if (count1 != null)
+                            var surgeryCount = DALUse.GetCount(strSQL);
+                            if (surgeryCount != null)
                             {
-                                if (Convert.ToInt32(count1) > 0)
+                                if (Convert.ToInt32(surgeryCount) > 0)
                                 {
                                     has = true;
                                 }
@@ -1145,14 +1141,13 @@ namespace ELBEREX.EmrTemperature
                             strSQL = @"select t.vital_signs_values_c from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='体温' and t.TIME_POINT<="
                                 + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 10:00:00", false, false) +
                                 " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-1).ToString("yyyy-MM-dd") + " 10:00:00", false, false) + " ";
-                            DataTable dtTmp = new DataTable();
-                            dtTmp = DALUse.Query(strSQL).Tables[0];
+                            DataTable dtTmp = DALUse.Query(strSQL).Tables[0];
                             foreach (DataRow r in dtTmp.Rows)
                             {
-                                double hei = 0;
-                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out hei))
+                                double dTemperature = 0;
+                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out dTemperature))
                                 {
-                                    if (hei >= 38 || hei <= 35)
+                                    if (dTemperature >= 38 || dTemperature <= 35)
                                     {
                                         has = true;
                                         break;
@@ -1169,14 +1164,13 @@ namespace ELBEREX.EmrTemperature
                             strSQL = @"select t.vital_signs_values_c from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='体温' and t.TIME_POINT<="
                                 + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 18:00:00", false, false) +
                                 " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-1).ToString("yyyy-MM-dd") + " 18:00:00", false, false) + " ";
-                            DataTable dtTmp = new DataTable();
-                            dtTmp = DALUse.Query(strSQL).Tables[0];
+                            DataTable dtTmp = DALUse.Query(strSQL).Tables[0];
                             foreach (DataRow r in dtTmp.Rows)
                             {
-                                double hei = 0;
-                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out hei))
+                                double dTemperature = 0;
+                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out dTemperature))
                                 {
-                                    if (hei >= 37.5 || hei <= 35)
+                                    if (dTemperature >= 37.5 || dTemperature <= 35)
                                     {
                                         has = true;
                                         break;
@@ -1192,10 +1186,10 @@ namespace ELBEREX.EmrTemperature
                             strSQL = " select count(t.vital_signs_values_c) from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='表顶注释' and t.vital_signs_values_c like '手术%'  and t.TIME_POINT<="
                                  + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 18:00:00", false, false) +
                                  " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-3).ToString("yyyy-MM-dd") + " 18:00:00", false, false) + " ";
-                            var count1 = DALUse.GetCount(strSQL);
-                            if (count1 != null)
+                            var surgeryCount = DALUse.GetCount(strSQL);
+                            if (surgeryCount != null)
                             {
-                                if (Convert.ToInt32(count1) > 0)
+                                if (Convert.ToInt32(surgeryCount) > 0)
                                 {
                                     has = true;
                                 }
@@ -1206,14 +1200,13 @@ namespace ELBEREX.EmrTemperature
                             strSQL = @"select t.vital_signs_values_c from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='体温' and t.TIME_POINT<="
                                 + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 22:00:00", false, false) +
                                 " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-1).ToString("yyyy-MM-dd") + " 22:00:00", false, false) + " ";
-                            DataTable dtTmp = new DataTable();
-                            dtTmp = DALUse.Query(strSQL).Tables[0];
+                            DataTable dtTmp = DALUse.Query(strSQL).Tables[0];
                             foreach (DataRow r in dtTmp.Rows)
                             {
-                                double hei = 0;
-                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out hei))
+                                double dTemperature = 0;
+                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out dTemperature))
                                 {
-                                    if (hei >= 39 || hei <= 35)
+                                    if (dTemperature >= 39 || dTemperature <= 35)
                                     {
                                         has = true;
                                         break;
@@ -1237,10 +1230,10 @@ namespace ELBEREX.EmrTemperature
                                      "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='体温' and t.TIME_POINT<="
                                  + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 06:00:00", false, false) + " ";
 
-                                        var count2 = DALUse.GetCount(strSQL);
-                                        if (count2 != null)
+                                        var readingCount = DALUse.GetCount(strSQL);
+                                        if (readingCount != null)
                                         {
-                                            if (Convert.ToInt32(count2) > 0)
+                                            if (Convert.ToInt32(readingCount) > 0)
                                             {
                                                 dtTreat.ImportRow(dr);
                                             }
@@ -1254,10 +1247,10 @@ namespace ELBEREX.EmrTemperature
                                         strSQL = "select count(t.vital_signs_values_c) from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] +
                                      "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='体温' and t.TIME_POINT<="
                                  + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 06:00:00", false, false) + " ";
-                                        var count2 = DALUse.GetCount(strSQL);
-                                        if (count2 != null)
+                                        var readingCount = DALUse.GetCount(strSQL);
+                                        if (readingCount != null)
                                         {
-                                            if (Convert.ToInt32(count2) > 0)
+                                            if (Convert.ToInt32(readingCount) > 0)
                                             {
                                                 dtTreat.ImportRow(dr);
                                             }
@@ -1275,10 +1268,10 @@ namespace ELBEREX.EmrTemperature
                                      "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='体温' and t.TIME_POINT<="
                                  + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 14:00:00", false, false) + " ";
 
-                                        var count2 = DALUse.GetCount(strSQL);
-                                        if (count2 != null)
+                                        var readingCount = DALUse.GetCount(strSQL);
+                                        if (readingCount != null)
                                         {
-                                            if (Convert.ToInt32(count2) > 0)
+                                            if (Convert.ToInt32(readingCount) > 0)
                                             {
                                                 dtTreat.ImportRow(dr);
                                             }
@@ -1292,10 +1285,10 @@ namespace ELBEREX.EmrTemperature
                                         strSQL = "select count(t.vital_signs_values_c) from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] +
                                      "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='体温' and t.TIME_POINT<="
                                  + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 14:00:00", false, false) + " ";
-                                        var count2 = DALUse.GetCount(strSQL);
-                                        if (count2 != null)
+                                        var readingCount = DALUse.GetCount(strSQL);
+                                        if (readingCount != null)
                                         {
-                                            if (Convert.ToInt32(count2) > 0)
+                                            if (Convert.ToInt32(readingCount) > 0)
                                             {
                                                 dtTreat.ImportRow(dr);
                                             }
@@ -1316,15 +1309,14 @@ namespace ELBEREX.EmrTemperature
                             strSQL = @"select t.vital_signs_values_c from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='肛表' and t.TIME_POINT<="
                                 + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 02:00:00", false, false) +
                                 " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-1).ToString("yyyy-MM-dd") + " 02:00:00", false, false) + " ";
-                            DataTable dtTmp = new DataTable();
-                            dtTmp = DALUse.Query(strSQL).Tables[0];
+                            DataTable dtTmp = DALUse.Query(strSQL).Tables[0];
                             foreach (DataRow r in dtTmp.Rows)
                             {
-                                double hei = 0;
+                                double dTemperature = 0;
 
-                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out hei))
+                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out dTemperature))
                                 {
-                                    if (hei >= 38.5 || hei <= 35)
+                                    if (dTemperature >= 38.5 || dTemperature <= 35)
                                     {
                                         has = true;
                                         break;
@@ -1337,12 +1329,11 @@ namespace ELBEREX.EmrTemperature
                             strSQL = @"select t.vital_signs_values_c from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='肛表' and t.TIME_POINT<="
                                 + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 06:00:00", false, false) +
                                 " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-3).ToString("yyyy-MM-dd") + " 06:00:00", false, false) + " ";
-                            DataTable dtTmp = new DataTable();
-                            dtTmp = DALUse.Query(strSQL).Tables[0];
+                            DataTable dtTmp = DALUse.Query(strSQL).Tables[0];
                             foreach (DataRow r in dtTmp.Rows)
                             {
-                                double hei = 0;
-                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out hei))
+                                double dTemperature = 0;
+                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out dTemperature))
                                 {
                                     has = true;
                                 }
@@ -1356,12 +1347,11 @@ namespace ELBEREX.EmrTemperature
                             strSQL = " select t.vital_signs_values_c from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='肛表' and t.TIME_POINT<="
                                 + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 06:00:00", false, false) +
                                 " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-1).ToString("yyyy-MM-dd") + " 06:00:00", false, false) + " ";
-                            DataTable dtHei = new DataTable();
-                            dtHei = DALUse.Query(strSQL).Tables[0];
-                            foreach (DataRow r in dtHei.Rows)
+                            DataTable dtLastDay = DALUse.Query(strSQL).Tables[0];
+                            foreach (DataRow r in dtLastDay.Rows)
                             {
-                                double hei = 0;
-                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out hei))
+                                double dTemperature = 0;
+                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out dTemperature))
                                 {
                                     has = true;
                                 }
@@ -1375,10 +1365,10 @@ namespace ELBEREX.EmrTemperature
                             strSQL = " select count(t.vital_signs_values_c) from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='表顶注释' and t.vital_signs_values_c like '手术%'  and t.TIME_POINT<="
                                + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 06:00:00", false, false) +
                                " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-3).ToString("yyyy-MM-dd") + " 06:00:00", false, false) + " ";
-                            var count1 = DALUse.GetCount(strSQL);
-                            if (count1 != null)
+                            var surgeryCount = DALUse.GetCount(strSQL);
+                            if (surgeryCount != null)
                             {
-                                if (Convert.ToInt32(count1) > 0)
+                                if (Convert.ToInt32(surgeryCount) > 0)
                                 {
                                     has = true;
                                 }
@@ -1389,14 +1379,13 @@ namespace ELBEREX.EmrTemperature
                             strSQL = @"select t.vital_signs_values_c from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='肛表' and t.TIME_POINT<="
                                 + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 10:00:00", false, false) +
                                 " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-1).ToString("yyyy-MM-dd") + " 10:00:00", false, false) + " ";
-                            DataTable dtTmp = new DataTable();
-                            dtTmp = DALUse.Query(strSQL).Tables[0];
+                            DataTable dtTmp = DALUse.Query(strSQL).Tables[0];
                             foreach (DataRow r in dtTmp.Rows)
                             {
-                                double hei = 0;
-                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out hei))
+                                double dTemperature = 0;
+                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out dTemperature))
                                 {
-                                    if (hei >= 38.5 || hei <= 35)
+                                    if (dTemperature >= 38.5 || dTemperature <= 35)
                                     {
                                         has = true;
                                         break;
@@ -1413,14 +1402,13 @@ namespace ELBEREX.EmrTemperature
                             strSQL = @"select t.vital_signs_values_c from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='肛表' and t.TIME_POINT<="
                                 + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 18:00:00", false, false) +
                                 " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-1).ToString("yyyy-MM-dd") + " 18:00:00", false, false) + " ";
-                            DataTable dtTmp = new DataTable();
-                            dtTmp = DALUse.Query(strSQL).Tables[0];
+                            DataTable dtTmp = DALUse.Query(strSQL).Tables[0];
                             foreach (DataRow r in dtTmp.Rows)
                             {
-                                double hei = 0;
-                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out hei))
+                                double dTemperature = 0;
+                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out dTemperature))
                                 {
-                                    if (hei > 38 || hei <= 35)
+                                    if (dTemperature > 38 || dTemperature <= 35)
                                     {
                                         has = true;
                                         break;
@@ -1436,10 +1424,10 @@ namespace ELBEREX.EmrTemperature
                             strSQL = " select count(t.vital_signs_values_c) from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='表顶注释' and t.vital_signs_values_c like '手术%'  and t.TIME_POINT<="
                                  + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 18:00:00", false, false) +
                                  " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-3).ToString("yyyy-MM-dd") + " 18:00:00", false, false) + " ";
-                            var count1 = DALUse.GetCount(strSQL);
-                            if (count1 != null)
+                            var surgeryCount = DALUse.GetCount(strSQL);
+                            if (surgeryCount != null)
                             {
-                                if (Convert.ToInt32(count1) > 0)
+                                if (Convert.ToInt32(surgeryCount) > 0)
                                 {
                                     has = true;
                                 }
@@ -1450,14 +1438,13 @@ namespace ELBEREX.EmrTemperature
                             strSQL = @"select t.vital_signs_values_c from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] + "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='肛表' and t.TIME_POINT<="
                                 + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 22:00:00", false, false) +
                                 " and t.TIME_POINT>=" + DBCustomFunctionUse.ToDate(dteTemp.DateTime.AddDays(-1).ToString("yyyy-MM-dd") + " 22:00:00", false, false) + " ";
-                            DataTable dtTmp = new DataTable();
-                            dtTmp = DALUse.Query(strSQL).Tables[0];
+                            DataTable dtTmp = DALUse.Query(strSQL).Tables[0];
                             foreach (DataRow r in dtTmp.Rows)
                             {
-                                double hei = 0;
-                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out hei))
+                                double dTemperature = 0;
+                                if (double.TryParse(r["vital_signs_values_c"].ToString(), out dTemperature))
                                 {
-                                    if (hei >= 38.5 || hei <= 35)
+                                    if (dTemperature >= 38.5 || dTemperature <= 35)
                                     {
                                         has = true;
                                         break;
@@ -1481,10 +1468,10 @@ namespace ELBEREX.EmrTemperature
                                      "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='肛表' and t.TIME_POINT<="
                                  + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 06:00:00", false, false) + " ";
 
-                                        var count2 = DALUse.GetCount(strSQL);
-                                        if (count2 != null)
+                                        var readingCount = DALUse.GetCount(strSQL);
+                                        if (readingCount != null)
                                         {
-                                            if (Convert.ToInt32(count2) > 0)
+                                            if (Convert.ToInt32(readingCount) > 0)
                                             {
                                                 dtTreat.ImportRow(dr);
                                             }
@@ -1498,10 +1485,10 @@ namespace ELBEREX.EmrTemperature
                                         strSQL = "select count(t.vital_signs_values_c) from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] +
                                      "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='肛表' and t.TIME_POINT<="
                                  + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 06:00:00", false, false) + " ";
-                                        var count2 = DALUse.GetCount(strSQL);
-                                        if (count2 != null)
+                                        var readingCount = DALUse.GetCount(strSQL);
+                                        if (readingCount != null)
                                         {
-                                            if (Convert.ToInt32(count2) > 0)
+                                            if (Convert.ToInt32(readingCount) > 0)
                                             {
                                                 dtTreat.ImportRow(dr);
                                             }
@@ -1519,10 +1506,10 @@ namespace ELBEREX.EmrTemperature
                                      "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='肛表' and t.TIME_POINT<="
                                  + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 14:00:00", false, false) + " ";
 
-                                        var count2 = DALUse.GetCount(strSQL);
-                                        if (count2 != null)
+                                        var readingCount = DALUse.GetCount(strSQL);
+                                        if (readingCount != null)
                                         {
-                                            if (Convert.ToInt32(count2) > 0)
+                                            if (Convert.ToInt32(readingCount) > 0)
                                             {
                                                 dtTreat.ImportRow(dr);
                                             }
@@ -1536,10 +1523,10 @@ namespace ELBEREX.EmrTemperature
                                         strSQL = "select count(t.vital_signs_values_c) from vital_signs_rec t where t.patient_id='" + dr["PATIENT_ID"] +
                                      "' and t.visit_id=" + dr["VISIT_ID"] + "  and t.vital_signs='肛表' and t.TIME_POINT<="
                                  + DBCustomFunctionUse.ToDate(dteTemp.DateTime.ToString("yyyy-MM-dd") + " 14:00:00", false, false) + " ";
-                                        var count2 = DALUse.GetCount(strSQL);
-                                        if (count2 != null)
+                                        var readingCount = DALUse.GetCount(strSQL);
+                                        if (readingCount != null)
                                         {
-                                            if (Convert.ToInt32(count2) > 0)
+                                            if (Convert.ToInt32(readingCount) > 0)
                                             {
                                                 dtTreat.ImportRow(dr);
                                             }
