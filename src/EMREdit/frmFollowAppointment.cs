@@ -241,9 +241,8 @@ namespace ELBEREX.EMREdit
                     result = true;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
             finally
             {
@@ -280,9 +279,8 @@ namespace ELBEREX.EMREdit
                     result = true;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
             finally
             {
@@ -311,11 +309,10 @@ namespace ELBEREX.EMREdit
             string password = EmrSysWebservicesUse.myEmrGenralStr(args);
             args = new object[] { "RemoteUser" };
             string userName = EmrSysWebservicesUse.myEmrGenralStr(args);
-            string localIp = string.Empty;
-            string cmd2 = "Select ip_addr From mr_work_path";
-            DataSet ds = new DataSet();
-            ds = DALUse.Query(cmd2);
-            // Only the first ip_addr row is used. If the query returns no table, localIp stays
+            string remoteIp = string.Empty;
+            string strSql = "Select ip_addr From mr_work_path";
+            DataSet ds = DALUse.Query(strSql);
+            // Only the first ip_addr row is used. If the query returns no table, remoteIp stays
             // empty and Connect is still attempted with it.
             if (ds.Tables.Count > 0)
             {
@@ -323,7 +320,7 @@ namespace ELBEREX.EMREdit
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
-                        localIp = dr["ip_addr"].ToString();
+                        remoteIp = dr["ip_addr"].ToString();
                         break;
                     }
                 }
@@ -335,10 +332,10 @@ namespace ELBEREX.EMREdit
             }
             // When Connect fails, no file is tried and the user is told. DisConnect still runs
             // below, also when the report cannot be read.
-            bool found = Connect(localIp, userName, password);
+            bool connected = Connect(remoteIp, userName, password);
             try
             {
-                if (found)
+                if (connected)
                 {
                     // remotePath is joined directly to the file name, so it must already end with a
                     // path separator.
@@ -375,7 +372,7 @@ namespace ELBEREX.EMREdit
             }
             finally
             {
-                found = DisConnect(localIp);
+                DisConnect(remoteIp);
             }
         }
 
@@ -419,7 +416,7 @@ namespace ELBEREX.EMREdit
                             {
                                 // (patient_id, visit_id, FOLLOW_DATE_TIME) is the key used to find
                                 // one follow-up record, here and in the delete paths.
-                                strCmdText = "select count(*) from FOLLOW_APPOINTMENT where patient_id = '" + SqlText(Drow["PATIENT_ID"].ToString()) + "' and visit_id = '" + SqlText(Drow["VISIT_ID"].ToString()) + "' and FOLLOW_DATE_TIME = " + DBCustomFunctionUse.ToDate(Drow["FOLLOW_DATE_TIME"].ToString(), false, false) + "";
+                                strCmdText = "select count(*) from FOLLOW_APPOINTMENT where patient_id = '" + SqlText(Drow["PATIENT_ID"].ToString()) + "' and visit_id = '" + SqlText(Drow["VISIT_ID"].ToString()) + "' and FOLLOW_DATE_TIME = " + DBCustomFunctionUse.ToDate(Drow["FOLLOW_DATE_TIME"].ToString(), false, false);
                                 object objValue = DALUse.GetSingle(strCmdText);
                                 if (objValue != null && objValue.ToString().Length > 0)
                                 {
@@ -436,15 +433,15 @@ namespace ELBEREX.EMREdit
                                         strCmdText += "NEXT_OF_KIN_PHONE,TREAT_RESULT,DIAGNOSIS_DESC,DOCTOR_IN_CHARGE,FOLLOWUP_TYPE,FOLLOWUP_DOCTOR,";
                                         strCmdText += "BODY_STATUS,GUIDING_OPINIONS,NEXT_FOLLOW_DATE_TIME,DATE_OF_BIRTH,DEPT_DISCHARGE_FROM,WARD_DISCHARGE_FROM) ";
                                         strCmdText += "values ('" + SqlText(Drow["PATIENT_ID"].ToString()) + "','" + SqlText(Drow["VISIT_ID"].ToString()) + "',";
-                                        strCmdText += ""+DBCustomFunctionUse.ToDate(Drow["FOLLOW_DATE_TIME"].ToString(),false,false)+",";
-                                        strCmdText += "" + DBCustomFunctionUse.ToDate(Drow["DISCHARGE_DATE_TIME"].ToString(), false, false) + ",'" + SqlText(Drow["NAME"].ToString()) + "','" + nAge.ToString() + "','" + SqlText(Drow["SERVICE_AGENCY"].ToString()) + "','" + SqlText(Drow["MAILING_ADDRESS"].ToString()) + "',";
+                                        strCmdText += DBCustomFunctionUse.ToDate(Drow["FOLLOW_DATE_TIME"].ToString(),false,false)+",";
+                                        strCmdText += DBCustomFunctionUse.ToDate(Drow["DISCHARGE_DATE_TIME"].ToString(), false, false) + ",'" + SqlText(Drow["NAME"].ToString()) + "','" + nAge.ToString() + "','" + SqlText(Drow["SERVICE_AGENCY"].ToString()) + "','" + SqlText(Drow["MAILING_ADDRESS"].ToString()) + "',";
                                         strCmdText += "'" + SqlText(Drow["NEXT_OF_KIN_PHONE"].ToString()) + "','" + SqlText(Drow["TREAT_RESULT"].ToString()) + "','" + SqlText(Drow["DIAGNOSIS_DESC"].ToString()) + "','" + SqlText(Drow["DOCTOR_IN_CHARGE"].ToString()) + "','" + SqlText(Drow["FOLLOWUP_TYPE"].ToString()) + "','" + SqlText(Drow["FOLLOWUP_DOCTOR"].ToString()) + "',";
                                         // These two free-text fields use GetSafeSting, which swaps
                                         // the apostrophe for a full-width quote. The other fields
                                         // use SqlText, which doubles the apostrophe and keeps the
                                         // text as typed.
                                         strCmdText += "'" + GetSafeSting(Drow["BODY_STATUS"].ToString()) + "','" + GetSafeSting(Drow["GUIDING_OPINIONS"].ToString()) + "'," + DBCustomFunctionUse.ToDate(Drow["NEXT_FOLLOW_DATE_TIME"].ToString(), false, false) + ",";
-                                        strCmdText += "" + DBCustomFunctionUse.ToDate(Drow["DATE_OF_BIRTH"].ToString(), false, false) + ",'" + SqlText(Drow["DEPT_DISCHARGE_FROM"].ToString()) + "','" + SqlText(Drow["WARD_DISCHARGE_FROM"].ToString()) + "')";
+                                        strCmdText += DBCustomFunctionUse.ToDate(Drow["DATE_OF_BIRTH"].ToString(), false, false) + ",'" + SqlText(Drow["DEPT_DISCHARGE_FROM"].ToString()) + "','" + SqlText(Drow["WARD_DISCHARGE_FROM"].ToString()) + "')";
                                         DALUse.ExecuteSql(strCmdText);
                                     }                                    
                                 }
@@ -454,16 +451,16 @@ namespace ELBEREX.EMREdit
                                 // The delete and the insert run in one transaction, so a failed
                                 // insert leaves the original record in place.
                                 int nAge = Convert.ToDateTime(Drow["DISCHARGE_DATE_TIME"].ToString()).Year - Convert.ToDateTime(Drow["DATE_OF_BIRTH"].ToString()).Year;
-                                string strDelete = "delete FOLLOW_APPOINTMENT where patient_id = '" + SqlText(Drow["PATIENT_ID"].ToString()) + "' and visit_id = '" + SqlText(Drow["VISIT_ID"].ToString()) + "' and FOLLOW_DATE_TIME = " + DBCustomFunctionUse.ToDate(SavedFollowDate(Drow), false, false) + "";
+                                string strDelete = "delete FOLLOW_APPOINTMENT where patient_id = '" + SqlText(Drow["PATIENT_ID"].ToString()) + "' and visit_id = '" + SqlText(Drow["VISIT_ID"].ToString()) + "' and FOLLOW_DATE_TIME = " + DBCustomFunctionUse.ToDate(SavedFollowDate(Drow), false, false);
                                 strCmdText = "insert into FOLLOW_APPOINTMENT (PATIENT_ID,VISIT_ID,FOLLOW_DATE_TIME,DISCHARGE_DATE_TIME,NAME,AGE,SERVICE_AGENCY,MAILING_ADDRESS,";
                                 strCmdText += "NEXT_OF_KIN_PHONE,TREAT_RESULT,DIAGNOSIS_DESC,DOCTOR_IN_CHARGE,FOLLOWUP_TYPE,FOLLOWUP_DOCTOR,";
                                 strCmdText += "BODY_STATUS,GUIDING_OPINIONS,NEXT_FOLLOW_DATE_TIME,DATE_OF_BIRTH,DEPT_DISCHARGE_FROM,WARD_DISCHARGE_FROM) ";
                                 strCmdText += "values ('" + SqlText(Drow["PATIENT_ID"].ToString()) + "','" + SqlText(Drow["VISIT_ID"].ToString()) + "',";
-                                strCmdText += "" + DBCustomFunctionUse.ToDate(Drow["FOLLOW_DATE_TIME"].ToString(), false, false) + ",";
-                                strCmdText += "" + DBCustomFunctionUse.ToDate(Drow["DISCHARGE_DATE_TIME"].ToString(), false, false) + ",'" + SqlText(Drow["NAME"].ToString()) + "','" + nAge.ToString() + "','" + SqlText(Drow["SERVICE_AGENCY"].ToString()) + "','" + SqlText(Drow["MAILING_ADDRESS"].ToString()) + "',";
+                                strCmdText += DBCustomFunctionUse.ToDate(Drow["FOLLOW_DATE_TIME"].ToString(), false, false) + ",";
+                                strCmdText += DBCustomFunctionUse.ToDate(Drow["DISCHARGE_DATE_TIME"].ToString(), false, false) + ",'" + SqlText(Drow["NAME"].ToString()) + "','" + nAge.ToString() + "','" + SqlText(Drow["SERVICE_AGENCY"].ToString()) + "','" + SqlText(Drow["MAILING_ADDRESS"].ToString()) + "',";
                                 strCmdText += "'" + SqlText(Drow["NEXT_OF_KIN_PHONE"].ToString()) + "','" + SqlText(Drow["TREAT_RESULT"].ToString()) + "','" + SqlText(Drow["DIAGNOSIS_DESC"].ToString()) + "','" + SqlText(Drow["DOCTOR_IN_CHARGE"].ToString()) + "','" + SqlText(Drow["FOLLOWUP_TYPE"].ToString()) + "','" + SqlText(Drow["FOLLOWUP_DOCTOR"].ToString()) + "',";
                                 strCmdText += "'" + GetSafeSting(Drow["BODY_STATUS"].ToString()) + "','" + GetSafeSting(Drow["GUIDING_OPINIONS"].ToString()) + "'," + DBCustomFunctionUse.ToDate(Drow["NEXT_FOLLOW_DATE_TIME"].ToString(), false, false) + ",";
-                                strCmdText += "" + DBCustomFunctionUse.ToDate(Drow["DATE_OF_BIRTH"].ToString(), false, false) + ",'" + SqlText(Drow["DEPT_DISCHARGE_FROM"].ToString()) + "','" + SqlText(Drow["WARD_DISCHARGE_FROM"].ToString()) + "')";
+                                strCmdText += DBCustomFunctionUse.ToDate(Drow["DATE_OF_BIRTH"].ToString(), false, false) + ",'" + SqlText(Drow["DEPT_DISCHARGE_FROM"].ToString()) + "','" + SqlText(Drow["WARD_DISCHARGE_FROM"].ToString()) + "')";
                                 if (!DALUse.ExecuteSqlTran(new string[] { strDelete, strCmdText }))
                                 {
                                     MessageBox.Show(Drow["NAME"].ToString() + " 的随访记录保存失败", "警告");
@@ -548,24 +545,24 @@ namespace ELBEREX.EMREdit
             bool bFinish = GetConditions();
             if (!bFinish)
                 return;
-            string strOrign = string.Empty;
+            string strSql = string.Empty;
             if (checkBox2.Checked == false && checkBox3.Checked == false)
             {
-                strOrign = "select pat_Visit.PATIENT_ID,pat_Visit.VISIT_ID,pat_visit.DISCHARGE_DATE_TIME, a.dept_name as DEPT_DISCHARGE_FROM,b.dept_name as WARD_DISCHARGE_FROM,pat_Visit.NEXT_OF_KIN_PHONE,pat_master_index.NAME,pat_master_index.SEX,pat_master_index.DATE_OF_BIRTH,pat_Visit.SERVICE_AGENCY,pat_Visit.MAILING_ADDRESS,DIAGNOSIS.TREAT_RESULT ,";
-                strOrign += " DIAGNOSIS.DIAGNOSIS_DESC, pat_Visit.DOCTOR_IN_CHARGE, ";
-                strOrign += " FOLLOW_APPOINTMENT.FOLLOW_DATE_TIME,FOLLOW_APPOINTMENT.NAME,FOLLOW_APPOINTMENT.AGE,FOLLOW_APPOINTMENT.FOLLOWUP_TYPE,FOLLOW_APPOINTMENT.FOLLOWUP_DOCTOR,FOLLOW_APPOINTMENT.BODY_STATUS,FOLLOW_APPOINTMENT.GUIDING_OPINIONS,FOLLOW_APPOINTMENT.NEXT_FOLLOW_DATE_TIME ";
-                strOrign += " from pat_Visit ";
-                strOrign += " left join dept_dict a on pat_Visit.DEPT_DISCHARGE_FROM = a.dept_code ";
-                strOrign += " left join dept_dict b on pat_Visit.WARD_DISCHARGE_FROM = b.dept_code ";
-                strOrign += " left join  pat_master_index on pat_Visit.patient_id = pat_master_index.patient_id";
-                strOrign += " left join DIAGNOSIS on pat_Visit.patient_id = DIAGNOSIS.patient_id and pat_visit.visit_id = DIAGNOSIS.visit_id and DIAGNOSIS.DIAGNOSIS_TYPE = 3 and DIAGNOSIS.DIAGNOSIS_NO =1 ";
-                strOrign += " left join FOLLOW_APPOINTMENT on pat_Visit.patient_id = FOLLOW_APPOINTMENT.patient_id and pat_Visit.visit_id = FOLLOW_APPOINTMENT.visit_id";
-                strOrign += "  where pat_Visit.patient_id = pat_master_index.patient_id  ";
-                strOrign += " and " + strDeptCode + strCondition1 + strCondition2 + strCondition3 + "";
+                strSql = "select pat_Visit.PATIENT_ID,pat_Visit.VISIT_ID,pat_visit.DISCHARGE_DATE_TIME, a.dept_name as DEPT_DISCHARGE_FROM,b.dept_name as WARD_DISCHARGE_FROM,pat_Visit.NEXT_OF_KIN_PHONE,pat_master_index.NAME,pat_master_index.SEX,pat_master_index.DATE_OF_BIRTH,pat_Visit.SERVICE_AGENCY,pat_Visit.MAILING_ADDRESS,DIAGNOSIS.TREAT_RESULT ,";
+                strSql += " DIAGNOSIS.DIAGNOSIS_DESC, pat_Visit.DOCTOR_IN_CHARGE, ";
+                strSql += " FOLLOW_APPOINTMENT.FOLLOW_DATE_TIME,FOLLOW_APPOINTMENT.NAME,FOLLOW_APPOINTMENT.AGE,FOLLOW_APPOINTMENT.FOLLOWUP_TYPE,FOLLOW_APPOINTMENT.FOLLOWUP_DOCTOR,FOLLOW_APPOINTMENT.BODY_STATUS,FOLLOW_APPOINTMENT.GUIDING_OPINIONS,FOLLOW_APPOINTMENT.NEXT_FOLLOW_DATE_TIME ";
+                strSql += " from pat_Visit ";
+                strSql += " left join dept_dict a on pat_Visit.DEPT_DISCHARGE_FROM = a.dept_code ";
+                strSql += " left join dept_dict b on pat_Visit.WARD_DISCHARGE_FROM = b.dept_code ";
+                strSql += " left join  pat_master_index on pat_Visit.patient_id = pat_master_index.patient_id";
+                strSql += " left join DIAGNOSIS on pat_Visit.patient_id = DIAGNOSIS.patient_id and pat_visit.visit_id = DIAGNOSIS.visit_id and DIAGNOSIS.DIAGNOSIS_TYPE = 3 and DIAGNOSIS.DIAGNOSIS_NO =1 ";
+                strSql += " left join FOLLOW_APPOINTMENT on pat_Visit.patient_id = FOLLOW_APPOINTMENT.patient_id and pat_Visit.visit_id = FOLLOW_APPOINTMENT.visit_id";
+                strSql += "  where pat_Visit.patient_id = pat_master_index.patient_id  ";
+                strSql += " and " + strDeptCode + strCondition1 + strCondition2 + strCondition3;
                 // Clearing before the assignment empties the old table. Any grid still bound to it
                 // shows no rows until DataLoad runs.
                 ds.Clear();
-                ds = DALUse.Query(strOrign);
+                ds = DALUse.Query(strSql);
                 if (ds.Tables.Count > 0)
                 {
                     ucMrErrorReport1.DataLoad(ds.Tables[0]);
@@ -578,9 +575,9 @@ namespace ELBEREX.EMREdit
             }
             else
             {
-                strOrign = "select * from FOLLOW_APPOINTMENT  where " + strDeptCode + strCondition1 + strCondition2 + strCondition3 + "";
+                strSql = "select * from FOLLOW_APPOINTMENT  where " + strDeptCode + strCondition1 + strCondition2 + strCondition3;
                 ds.Clear();
-                ds = DALUse.Query(strOrign);
+                ds = DALUse.Query(strSql);
                 if (ds.Tables.Count > 0)
                 {
                     ucMrErrorReport1.DataLoad(ds.Tables[0]);
@@ -610,7 +607,7 @@ namespace ELBEREX.EMREdit
                     patient_id = ds.Tables[0].Rows[iArr[i]]["PATIENT_ID"].ToString();
                     visit_id = ds.Tables[0].Rows[iArr[i]]["VISIT_ID"].ToString();
                     FOLLOW_DATE_TIME = SavedFollowDate(ds.Tables[0].Rows[iArr[i]]);
-                    string strCmdText = "delete FOLLOW_APPOINTMENT where patient_id = '" + SqlText(patient_id) + "' and visit_id = '" + SqlText(visit_id) + "' and FOLLOW_DATE_TIME = " + DBCustomFunctionUse.ToDate(FOLLOW_DATE_TIME, false, false) + "";
+                    string strCmdText = "delete FOLLOW_APPOINTMENT where patient_id = '" + SqlText(patient_id) + "' and visit_id = '" + SqlText(visit_id) + "' and FOLLOW_DATE_TIME = " + DBCustomFunctionUse.ToDate(FOLLOW_DATE_TIME, false, false);
                     DALUse.ExecuteSql(strCmdText);
                 }
                 MessageBox.Show("删除完成，请重新检索以刷新界面", "提示");
@@ -630,8 +627,6 @@ namespace ELBEREX.EMREdit
             int[] iArr = ucMrErrorReport1.GetSelectRows();
             if (iArr.Length > 0)
             {
-                string patient_id = string.Empty;
-                string visit_id = string.Empty;
                 for (int i = 0; i < iArr.Length; i++)
                 {
                     if (ds.Tables[0].Rows[iArr[i]]["FOLLOW_DATE_TIME"].ToString().Length > 0)

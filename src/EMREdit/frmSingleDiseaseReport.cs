@@ -258,7 +258,7 @@ namespace ELBEREX.EMREdit
         /// </summary>
         public static bool Connect(string remoteHost, string userName, string passWord)
         {
-            bool Flag = false;
+            bool result = false;
             System.Diagnostics.Process proc = new System.Diagnostics.Process();
             try
             {
@@ -284,18 +284,17 @@ namespace ELBEREX.EMREdit
                 }
                 string errormsg = proc.StandardError.ReadToEnd();
                 proc.StandardError.Close();
-                if (string.IsNullOrEmpty(errormsg)) Flag = true;
+                if (string.IsNullOrEmpty(errormsg)) result = true;
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
-                ex.ToString();
             }
             finally
             {
                 proc.Close();
                 proc.Dispose();
             }
-            return Flag;
+            return result;
         }
 
         /// <summary>
@@ -304,7 +303,7 @@ namespace ELBEREX.EMREdit
         /// </summary>
         public static bool DisConnect(string remoteHost)
         {
-            bool Flag = false;
+            bool result = false;
             System.Diagnostics.Process proc = new System.Diagnostics.Process();
             try
             {
@@ -323,18 +322,17 @@ namespace ELBEREX.EMREdit
                 }
                 string errormsg = proc.StandardError.ReadToEnd();
                 proc.StandardError.Close();
-                if (string.IsNullOrEmpty(errormsg)) Flag = true;
+                if (string.IsNullOrEmpty(errormsg)) result = true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.ToString();
             }
             finally
             {
                 proc.Close();
                 proc.Dispose();
             }
-            return Flag;
+            return result;
         }
         private void toolStripComboBox1_Click(object sender, EventArgs e)
         {
@@ -342,14 +340,14 @@ namespace ELBEREX.EMREdit
         }
         /// <summary>
         /// Loads the daily report chosen in the combo box. It maps the share first, reads
-        /// "&lt;LocalPath&gt;&lt;selected item&gt;.xml", then removes the mapping.
+        /// "&lt;strRemotePath&gt;&lt;selected item&gt;.xml", then removes the mapping.
         /// </summary>
         private void toolStripComboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
             object[] paramNames = new object[] { "MRErrorReport" };
-            // LocalPath is joined directly to the file name, so the configured value must already
+            // strRemotePath is joined directly to the file name, so the configured value must already
             // end with a path separator.
-            string LocalPath = EmrSysWebservices.EmrSysWebservicesUse.myEmrGenralStr(paramNames);
+            string strRemotePath = EmrSysWebservices.EmrSysWebservicesUse.myEmrGenralStr(paramNames);
 
             paramNames = new object[] { "RemotePassword" };
             string strPassWord = EmrSysWebservices.EmrSysWebservicesUse.myEmrGenralStr(paramNames);
@@ -358,8 +356,7 @@ namespace ELBEREX.EMREdit
 
             string strRemote = string.Empty;
             string strSql = "Select ip_addr From mr_work_path";
-            DataSet ds = new DataSet();
-            ds = EmrSysDAL.DALUse.Query(strSql);
+            DataSet ds = EmrSysDAL.DALUse.Query(strSql);
             // Only the first ip_addr row is used. If the query returns no table at all, strRemote
             // stays empty and the connection is still attempted.
             if (ds.Tables.Count > 0)
@@ -376,14 +373,14 @@ namespace ELBEREX.EMREdit
                     MessageBox.Show("获取远程服务器地址失败，请联系管理员"); return;
                 }
             }
-            bool ifFalg = Connect(strRemote, strUser, strPassWord);
+            bool bConnected = Connect(strRemote, strUser, strPassWord);
             try
             {
-                if (ifFalg)
+                if (bConnected)
                 {
                     // The combo item text is the file name stem. For example, an item "2020-01-05"
-                    // reads "<LocalPath>2020-01-05.xml".
-                    string strPath = LocalPath + toolStripComboBox1.SelectedItem.ToString() + ".xml";
+                    // reads "<strRemotePath>2020-01-05.xml".
+                    string strPath = strRemotePath + toolStripComboBox1.SelectedItem.ToString() + ".xml";
                     FileInfo file = new FileInfo(strPath);
                     if (file.Exists)
                     {
@@ -412,7 +409,7 @@ namespace ELBEREX.EMREdit
             {
                 // The disconnect runs whether or not Connect succeeded or the report could be read,
                 // so a mapping left over from an earlier run is also removed.
-                ifFalg = DisConnect(strRemote);
+                DisConnect(strRemote);
             }
 
         }
@@ -468,7 +465,7 @@ namespace ELBEREX.EMREdit
         /// </summary>
         private void FindFollowAppoint()
         {
-            StringBuilder str = new StringBuilder();
+            StringBuilder sbColumns = new StringBuilder();
             // Builds the select list from dtColumns. Name and code come from the table, and every
             // other grid column is selected as an empty literal, so each result row already has a
             // slot for each statistic.
@@ -480,40 +477,39 @@ namespace ELBEREX.EMREdit
                     iCount++;
                     if (drColumn["FieldName"].ToString() == "DISEASENAME")
                     {
-                        str.Append(" DIAGNOSIS_NAME as " + drColumn["FieldName"].ToString() + ", ");
+                        sbColumns.Append(" DIAGNOSIS_NAME as " + drColumn["FieldName"].ToString() + ", ");
                     }
                     else if (drColumn["FieldName"].ToString() == "DISEASECODE")
                     {
-                        str.Append(" DIAGNOSIS_CODE as " + drColumn["FieldName"].ToString() + ", ");
+                        sbColumns.Append(" DIAGNOSIS_CODE as " + drColumn["FieldName"].ToString() + ", ");
                     }
                     else
                     {
                         // Only the last column omits the trailing comma. The last row of dtColumns
                         // must therefore be a statistic column, not DISEASENAME or DISEASECODE.
                         if (iCount == dtColumns.Rows.Count)
-                            str.Append(" '' as " + drColumn["FieldName"].ToString() + "");
+                            sbColumns.Append(" '' as " + drColumn["FieldName"].ToString());
                         else
-                            str.Append(" '' as " + drColumn["FieldName"].ToString() + ", ");
+                            sbColumns.Append(" '' as " + drColumn["FieldName"].ToString() + ", ");
                     }
                     
                 }
             }
-            string strSql = string.Empty;
-            strSql = @"select " + str + " from EMR_DISEASE_QUALITY_STD_ICD";
+            string strSql = @"select " + sbColumns + " from EMR_DISEASE_QUALITY_STD_ICD";
             dsDisease = DALUse.Query(strSql);
             if (dsDisease.Tables.Count > 0)
             {
                 if (dsDisease.Tables[0].Rows.Count > 0)
                 {
-                    DataSet dsTemp = new DataSet();
+                    DataSet dsTemp;
                     foreach (DataRow drDisease in dsDisease.Tables[0].Rows)
                     {
                         int iPatientCount = 0;
-                        float iCureCount = 0;//治愈数
-                        float iBetterCount = 0;//好转数
-                        float iNonCureCount = 0;//未愈数
-                        float iDeadCount = 0;//死亡数
-                        float iOtherCount = 0;//其他数
+                        float fCureCount = 0;//治愈数
+                        float fBetterCount = 0;//好转数
+                        float fNonCureCount = 0;//未愈数
+                        float fDeadCount = 0;//死亡数
+                        float fOtherCount = 0;//其他数
                         float fCureRate = 0;//治愈率
                         float fBetterRate = 0;//好转率
                         float fNonCureRate = 0;//未愈率
@@ -524,7 +520,7 @@ namespace ELBEREX.EMREdit
                         float fAvgDays = 0;//平均住院日
                         float fAvgDaysBefore = 0;//平均术前住院天数
                         float fAvgPatFee = 0;//平均费用
-                        object objOperatingDate = new object();
+                        object objOperatingDate;
 
                         // DISTINCT makes identical visit rows from the joins count once.
                         // iPatientCount is the number of distinct rows, not of patients.
@@ -546,17 +542,17 @@ namespace ELBEREX.EMREdit
                                     switch (drPat["TREAT_RESULT"].ToString())
                                     {
                                         case "治愈":
-                                            iCureCount++; break;
+                                            fCureCount++; break;
                                         case "好转":
-                                            iBetterCount++; break;
+                                            fBetterCount++; break;
                                         case "未愈":
-                                            iNonCureCount++; break;
+                                            fNonCureCount++; break;
                                         case "死亡":
-                                            iDeadCount++; break;
+                                            fDeadCount++; break;
                                         case "其他":
-                                            iOtherCount++; break;
+                                            fOtherCount++; break;
                                         default:
-                                            iOtherCount++; break;
+                                            fOtherCount++; break;
 
                                     }
                                     //平均住院日
@@ -599,11 +595,11 @@ namespace ELBEREX.EMREdit
                                 // The counts are floats, so these divisions are not integer
                                 // division. For example, 3 cured of 4 visits gives 0.75, which is
                                 // stored as "0.75" rather than as a percentage.
-                                fCureRate = iCureCount / iPatientCount;
-                                fBetterRate = iBetterCount / iPatientCount;
-                                fNonCureRate = iNonCureCount / iPatientCount;
-                                fDeadRate = iDeadCount / iPatientCount;
-                                fOtherRate = iOtherCount / iPatientCount;
+                                fCureRate = fCureCount / iPatientCount;
+                                fBetterRate = fBetterCount / iPatientCount;
+                                fNonCureRate = fNonCureCount / iPatientCount;
+                                fDeadRate = fDeadCount / iPatientCount;
+                                fOtherRate = fOtherCount / iPatientCount;
 
                                 fAvgDays = fAvgDays / iPatientCount;
                                 fAvgDaysBefore = fAvgDaysBefore / iPatientCount;
@@ -628,11 +624,11 @@ namespace ELBEREX.EMREdit
                                 }
                                 else
                                 {
-                                    drDisease["CURECOUNT"] = iCureCount;
-                                    drDisease["BETTERCOUNT"] = iBetterCount;
-                                    drDisease["NONCURECOUNT"] = iNonCureCount;
-                                    drDisease["DEADCOUNT"] = iDeadCount;
-                                    drDisease["OTHERCOUNT"] = iOtherCount;
+                                    drDisease["CURECOUNT"] = fCureCount;
+                                    drDisease["BETTERCOUNT"] = fBetterCount;
+                                    drDisease["NONCURECOUNT"] = fNonCureCount;
+                                    drDisease["DEADCOUNT"] = fDeadCount;
+                                    drDisease["OTHERCOUNT"] = fOtherCount;
                                     // Rates and averages are written as strings into columns
                                     // created from '' literals, so they display with
                                     // float.ToString formatting. A disease with no visits keeps
