@@ -144,24 +144,24 @@ namespace ELBEREX.EMRCISAdapter.MrCataLog
                     int count = 0;
                     object objCount = DALUse.GetSingle(strCount);
                     if (objCount != null) count = Convert.ToInt32(objCount.ToString());
-                    string moveSql;
+                    string sqlMove;
                     if (count == 0)
                     {
-                        moveSql = "insert into mr_on_line_commit select * from mr_on_line where patient_id='" + strPatientId + "' and visit_id= " + strVisitId;
-                        DALUse.ExecuteSql(moveSql);
+                        sqlMove = "insert into mr_on_line_commit select * from mr_on_line where patient_id='" + strPatientId + "' and visit_id= " + strVisitId;
+                        DALUse.ExecuteSql(sqlMove);
                     }
-                    moveSql = "DELETE FROM MR_ON_LINE where patient_id='" + strPatientId + "' and visit_id= " + strVisitId;
-                    DALUse.ExecuteSql(moveSql);
+                    sqlMove = "DELETE FROM MR_ON_LINE where patient_id='" + strPatientId + "' and visit_id= " + strVisitId;
+                    DALUse.ExecuteSql(sqlMove);
                 }
 
-                TimeSpan sinceDischarge = EmrSysPubFunction.getServerNow().Subtract(Convert.ToDateTime(strOutDate));
+                TimeSpan tsSinceDischarge = EmrSysPubFunction.getServerNow().Subtract(Convert.ToDateTime(strOutDate));
 
                 //点击办编目，更新对应的状态
                 string strUpdateSql = @"UPDATE  PAT_VISIT
                          SET mr_doctor_part_status=3,mr_nurse_part_status=3,MR_BACK_MAN='" +
                EmrSysPubVar.getOperator() + "', MR_BACK_DATE_TIME = TO_DATE('" + DateTime.Now.ToShortDateString()
                + "','YYYY-MM-DD'),PAPER_MR_RECEIVE_OPER_DATE= TO_DATE('" + DateTime.Now.ToShortDateString()
-               + "','YYYY-MM-DD'),PAPER_MR_RETURNER = '" + EmrSysPubVar.getDbUser() + "',PAPER_MR_OFFSET_DAYS = " + sinceDischarge.Days.ToString()
+               + "','YYYY-MM-DD'),PAPER_MR_RETURNER = '" + EmrSysPubVar.getDbUser() + "',PAPER_MR_OFFSET_DAYS = " + tsSinceDischarge.Days.ToString()
                + ", CATALOGER='" + EmrSysPubVar.getOperator() + "',CATALOG_DATE =  TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString()
                + "','YYYY-MM-DD'),PAPER_MR_RECEIVE_DATE=TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString()
                + "','YYYY-MM-DD'),PAPER_MR_RECEIVER='" + EmrSysPubVar.getOperator()
