@@ -45,7 +45,7 @@ namespace ELBEREX.EMREdit
             return value.Replace("'", "''");
         }
         //获取签收数
-        private string GetCount(DateTime dt1, DateTime dt2)
+        private string GetCount(DateTime dtStart, DateTime dtEnd)
         {
             string strSql = string.Empty;
             // If ClientConnectType is missing or matches neither branch, strSql stays empty and
@@ -55,21 +55,20 @@ namespace ELBEREX.EMREdit
                 // ToShortDateString follows the current culture. The Oracle branch parses it as
                 // 'YYYY-MM-DD', so the client date format has to produce that layout or to_date
                 // fails.
-                strSql = "select count(*) from pat_visit where discharge_date_time >= '" + dt1.ToShortDateString() +
-                    "' and discharge_date_time <= '" + dt2.ToShortDateString() + " 23:59:59'  and PAPER_MR_RECEIVE_DATE is null";
+                strSql = "select count(*) from pat_visit where discharge_date_time >= '" + dtStart.ToShortDateString() +
+                    "' and discharge_date_time <= '" + dtEnd.ToShortDateString() + " 23:59:59'  and PAPER_MR_RECEIVE_DATE is null";
             }
             else if (dbType.ToUpper() == "ORACLE" || dbType.ToUpper() == "OLEDB")
             {
                 // Both ranges cover the whole end day up to 23:59:59.
-                strSql = "select count(*) from pat_visit where discharge_date_time >= to_date('" + dt1.ToShortDateString() +
-                    " 00:00:00','YYYY-MM-DD HH24:MI:SS') and discharge_date_time <= to_date('" + dt2.ToShortDateString() +
+                strSql = "select count(*) from pat_visit where discharge_date_time >= to_date('" + dtStart.ToShortDateString() +
+                    " 00:00:00','YYYY-MM-DD HH24:MI:SS') and discharge_date_time <= to_date('" + dtEnd.ToShortDateString() +
                     " 23:59:59','YYYY-MM-DD HH24:MI:SS')  and PAPER_MR_RECEIVE_DATE is null";
             }
 
             // GetSingle's result is turned into a string with no null check, and the caller turns
             // it back into a number.
-            string ReurnStr = DALUse.GetSingle(strSql).ToString();
-            return ReurnStr;
+            return DALUse.GetSingle(strSql).ToString();
         }
         //更新签收
         private void button1_Click(object sender, EventArgs e)
@@ -78,11 +77,11 @@ namespace ELBEREX.EMREdit
             // gives 13 and still triggers the warnings. An end date in the future gives a negative
             // value, which is also below 14.
             TimeSpan ts = EmrSysPubFunction.getServerNow() - this.dateTimePicker2.Value;
-            int i = ts.Days;
+            int intDays = ts.Days;
             // The three prompts are identical in condition. The user must answer Yes three times
             // in a row to archive a range that ends within 14 days of server time, and any No
             // stops the whole handler.
-            if (i < 14)
+            if (intDays < 14)
             {
                 DialogResult result = MessageBox.Show("归档截止日期距离当前过近，请确认日期选择是否正确，还需确认两次", "提示确认", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (result == DialogResult.No)
@@ -90,18 +89,18 @@ namespace ELBEREX.EMREdit
                     return;
                 }
             }
-            if (i < 14)
+            if (intDays < 14)
             {
-                DialogResult result4 = MessageBox.Show("归档截止日期距离当前过近，请确认日期选择是否正确，还需确认一次", "提示确认", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                if (result4 == DialogResult.No)
+                DialogResult result = MessageBox.Show("归档截止日期距离当前过近，请确认日期选择是否正确，还需确认一次", "提示确认", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                if (result == DialogResult.No)
                 {
                     return;
                 }
             }
-            if (i < 14)
+            if (intDays < 14)
             {
-                DialogResult result5 = MessageBox.Show("归档截止日期距离当前过近，请确认日期选择是否正确，此为最终确认", "提示确认", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                if (result5 == DialogResult.No)
+                DialogResult result = MessageBox.Show("归档截止日期距离当前过近，请确认日期选择是否正确，此为最终确认", "提示确认", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                if (result == DialogResult.No)
                 {
                     return;
                 }
@@ -150,41 +149,39 @@ namespace ELBEREX.EMREdit
                         {
                             // VISIT_ID is added without quotes here but compared as a quoted
                             // string in the PAT_VISIT update further down.
-                            string sqlone = "SELECT COUNT(*) FROM MR_ON_LINE WHERE PATIENT_ID='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' AND VISIT_ID= " + dr["VISIT_ID"].ToString();
-                            int intcountone = 0;
-                            object objone = DALUse.GetSingle(sqlone);
-                            if (objone != null)
-                                intcountone = Convert.ToInt32(objone.ToString());
+                            string sqlOnlineCount = "SELECT COUNT(*) FROM MR_ON_LINE WHERE PATIENT_ID='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' AND VISIT_ID= " + dr["VISIT_ID"].ToString();
+                            int intOnlineCount = 0;
+                            object objOnlineCount = DALUse.GetSingle(sqlOnlineCount);
+                            if (objOnlineCount != null)
+                                intOnlineCount = Convert.ToInt32(objOnlineCount.ToString());
                             // An online record is copied to MR_ON_LINE_COMMIT only if no committed
                             // copy exists, and then it is always removed from MR_ON_LINE. A visit
                             // that already has a committed copy loses its online rows without them
                             // being copied again. The copy must come before the delete.
-                            if (intcountone > 0)
+                            if (intOnlineCount > 0)
                             {
-                                string sqlhytwo = "SELECT COUNT(*) FROM MR_ON_LINE_COMMIT WHERE PATIENT_ID='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' AND VISIT_ID= " + dr["VISIT_ID"].ToString();
-                                int intcounttwo = 0;
-                                object objtwo = DALUse.GetSingle(sqlhytwo);
-                                if (objtwo != null)
-                                    intcounttwo = Convert.ToInt32(objtwo.ToString());
-                                string commm = string.Empty;
-                                if (intcounttwo == 0)
+                                string sqlCommitCount = "SELECT COUNT(*) FROM MR_ON_LINE_COMMIT WHERE PATIENT_ID='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' AND VISIT_ID= " + dr["VISIT_ID"].ToString();
+                                int intCommitCount = 0;
+                                object objCommitCount = DALUse.GetSingle(sqlCommitCount);
+                                if (objCommitCount != null)
+                                    intCommitCount = Convert.ToInt32(objCommitCount.ToString());
+                                string sqlMove = string.Empty;
+                                if (intCommitCount == 0)
                                 {
-                                    commm = "insert into mr_on_line_commit select * from mr_on_line where patient_id='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id= " + dr["VISIT_ID"].ToString();
+                                    sqlMove = "insert into mr_on_line_commit select * from mr_on_line where patient_id='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id= " + dr["VISIT_ID"].ToString();
                                     // These statements run one at a time with no transaction. If
                                     // the delete fails after the insert succeeds, the record
                                     // exists in both tables, and the next run skips the insert
                                     // because of the count check.
-                                    DALUse.ExecuteSql(commm);
+                                    DALUse.ExecuteSql(sqlMove);
                                 }
-                                commm = "DELETE FROM MR_ON_LINE where patient_id='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id= " + dr["VISIT_ID"].ToString();
-                                DALUse.ExecuteSql(commm);
+                                sqlMove = "DELETE FROM MR_ON_LINE where patient_id='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id= " + dr["VISIT_ID"].ToString();
+                                DALUse.ExecuteSql(sqlMove);
                             }
                             // PAPER_MR_OFFSET_DAYS is whole days from discharge to server now. For
                             // example, discharge on the 1st at 18:00 and now on the 11th at 09:00
                             // gives 9 days, not 10.
-                            TimeSpan t1 = EmrSysPubFunction.getServerNow().Subtract(Convert.ToDateTime(dr["DISCHARGE_DATE_TIME"].ToString()));
-                            string AA = string.Empty;
-                            AA = t1.Days.ToString();
+                            TimeSpan tsSinceDischarge = EmrSysPubFunction.getServerNow().Subtract(Convert.ToDateTime(dr["DISCHARGE_DATE_TIME"].ToString()));
                             string updateSql = string.Empty;
                             // The first-receive time and its offset are written only on the first
                             // receipt. Later receipts keep the original values, and the returner
@@ -197,7 +194,7 @@ namespace ELBEREX.EMREdit
                                     // while the other dates use server time. The two can differ by
                                     // a day near midnight.
                                     updateSql = "UPDATE  PAT_VISIT SET mr_doctor_part_status=3,mr_nurse_part_status=3,MR_BACK_MAN='" + EscapeSql(EmrSysPubVar.getOperator()) + "', MR_BACK_DATE_TIME = '" + DateTime.Now.ToShortDateString() +
-                                "',PAPER_MR_RECEIVE_OPER_DATE= '" + EmrSysPubFunction.getServerNow().ToShortDateString() + "',PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getOperator()) + "',PAPER_MR_OFFSET_DAYS = " + t1.Days.ToString() +
+                                "',PAPER_MR_RECEIVE_OPER_DATE= '" + EmrSysPubFunction.getServerNow().ToShortDateString() + "',PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getOperator()) + "',PAPER_MR_OFFSET_DAYS = " + tsSinceDischarge.Days.ToString() +
                                 ",  PAGER_MR_FIRSTRECEIVE_TIME= '" + EmrSysPubFunction.getServerNow().ToString() + "', PAPER_MR_FIRSTOFFSET_DAYS= " + EmrSysPubFunction.GetBetweenDays(Convert.ToDateTime(dr["DISCHARGE_DATE_TIME"].ToString()), EmrSysPubFunction.getServerNow()).ToString() + ", CATALOGER='" + EscapeSql(EmrSysPubVar.getOperator()) + "',CATALOG_DATE =  '" + EmrSysPubFunction.getServerNow().ToShortDateString() +
                                 "',PAPER_MR_RECEIVE_DATE='" + EmrSysPubFunction.getServerNow().ToShortDateString() + "',PAPER_MR_RECEIVER='" + EscapeSql(EmrSysPubVar.getOperator()) +
                                 "' where patient_id = '" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id = '" + EscapeSql(dr["VISIT_ID"].ToString()) + "' ";
@@ -208,7 +205,7 @@ namespace ELBEREX.EMREdit
                                     // HH24:MI:SS', which needs a culture whose full date-time
                                     // string has that shape.
                                     updateSql = "UPDATE  PAT_VISIT SET mr_doctor_part_status=3,mr_nurse_part_status=3,MR_BACK_MAN='" + EscapeSql(EmrSysPubVar.getOperator()) + "', MR_BACK_DATE_TIME = TO_DATE('" + DateTime.Now.ToShortDateString() +
-                                "','YYYY-MM-DD'),PAPER_MR_RECEIVE_OPER_DATE= TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString() + "','YYYY-MM-DD'),PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getOperator()) + "',PAPER_MR_OFFSET_DAYS = " + t1.Days.ToString() +
+                                "','YYYY-MM-DD'),PAPER_MR_RECEIVE_OPER_DATE= TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString() + "','YYYY-MM-DD'),PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getOperator()) + "',PAPER_MR_OFFSET_DAYS = " + tsSinceDischarge.Days.ToString() +
                                 ",  PAGER_MR_FIRSTRECEIVE_TIME= to_date('" + EmrSysPubFunction.getServerNow().ToString() + "','YYYY-MM-DD HH24:MI:SS'), PAPER_MR_FIRSTOFFSET_DAYS= " + EmrSysPubFunction.GetBetweenDays(Convert.ToDateTime(dr["DISCHARGE_DATE_TIME"].ToString()), EmrSysPubFunction.getServerNow()).ToString() + ", CATALOGER='" + EscapeSql(EmrSysPubVar.getOperator()) + "',CATALOG_DATE =  TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString() +
                                 "','YYYY-MM-DD'),PAPER_MR_RECEIVE_DATE=TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString() + "','YYYY-MM-DD'),PAPER_MR_RECEIVER='" + EscapeSql(EmrSysPubVar.getOperator()) +
                                 "' where patient_id = '" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id = '" + EscapeSql(dr["VISIT_ID"].ToString()) + "' ";
@@ -219,7 +216,7 @@ namespace ELBEREX.EMREdit
                                 if (dbType.ToUpper() == "SQLSERVER")
                                 {
                                     updateSql = "UPDATE  PAT_VISIT SET mr_doctor_part_status=3,mr_nurse_part_status=3,MR_BACK_MAN='" + EscapeSql(EmrSysPubVar.getOperator()) + "', MR_BACK_DATE_TIME = '" + DateTime.Now.ToShortDateString() +
-                               "',PAPER_MR_RECEIVE_OPER_DATE= '" + DateTime.Now.ToShortDateString() + "',PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getDbUser()) + "',PAPER_MR_OFFSET_DAYS = " + t1.Days.ToString() +
+                               "',PAPER_MR_RECEIVE_OPER_DATE= '" + DateTime.Now.ToShortDateString() + "',PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getDbUser()) + "',PAPER_MR_OFFSET_DAYS = " + tsSinceDischarge.Days.ToString() +
                                ", CATALOGER='" + EscapeSql(EmrSysPubVar.getOperator()) + "',CATALOG_DATE =  '" + EmrSysPubFunction.getServerNow().ToShortDateString() +
                                "',PAPER_MR_RECEIVE_DATE='" + EmrSysPubFunction.getServerNow().ToShortDateString() + "',PAPER_MR_RECEIVER='" + EscapeSql(EmrSysPubVar.getOperator()) +
                                "' where patient_id = '" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id = '" + EscapeSql(dr["VISIT_ID"].ToString()) + "' ";
@@ -227,7 +224,7 @@ namespace ELBEREX.EMREdit
                                 else if (dbType.ToUpper() == "ORACLE" || dbType.ToUpper() == "OLEDB")
                                 {
                                     updateSql = "UPDATE  PAT_VISIT SET mr_doctor_part_status=3,mr_nurse_part_status=3,MR_BACK_MAN='" + EscapeSql(EmrSysPubVar.getOperator()) + "', MR_BACK_DATE_TIME = TO_DATE('" + DateTime.Now.ToShortDateString() +
-                                "','YYYY-MM-DD'),PAPER_MR_RECEIVE_OPER_DATE= TO_DATE('" + DateTime.Now.ToShortDateString() + "','YYYY-MM-DD'),PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getDbUser()) + "',PAPER_MR_OFFSET_DAYS = " + t1.Days.ToString() +
+                                "','YYYY-MM-DD'),PAPER_MR_RECEIVE_OPER_DATE= TO_DATE('" + DateTime.Now.ToShortDateString() + "','YYYY-MM-DD'),PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getDbUser()) + "',PAPER_MR_OFFSET_DAYS = " + tsSinceDischarge.Days.ToString() +
                                 ", CATALOGER='" + EscapeSql(EmrSysPubVar.getOperator()) + "',CATALOG_DATE =  TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString() +
                                 "','YYYY-MM-DD'),PAPER_MR_RECEIVE_DATE=TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString() + "','YYYY-MM-DD'),PAPER_MR_RECEIVER='" + EscapeSql(EmrSysPubVar.getOperator()) +
                                 "' where patient_id = '" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id = '" + EscapeSql(dr["VISIT_ID"].ToString()) + "' ";
@@ -247,9 +244,8 @@ namespace ELBEREX.EMREdit
                                 // maximum unless GetCount returned fewer rows.
                                 this.progressBar1.Value = j;
                             }
-                            catch (Exception ex)
+                            catch (Exception)
                             {
-                                ex.ToString();
                             }
 
                         }
@@ -284,37 +280,35 @@ namespace ELBEREX.EMREdit
                         int j = 0;
                         foreach (DataRow dr in DsCallBack.Tables[0].Rows)
                         {
-                            string sqlone = "SELECT COUNT(*) FROM MR_ON_LINE WHERE PATIENT_ID='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' AND VISIT_ID= " + dr["VISIT_ID"].ToString();
-                            int intcountone = 0;
-                            object objone = DALUse.GetSingle(sqlone);
-                            if (objone != null)
-                                intcountone = Convert.ToInt32(objone.ToString());
-                            if (intcountone > 0)
+                            string sqlOnlineCount = "SELECT COUNT(*) FROM MR_ON_LINE WHERE PATIENT_ID='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' AND VISIT_ID= " + dr["VISIT_ID"].ToString();
+                            int intOnlineCount = 0;
+                            object objOnlineCount = DALUse.GetSingle(sqlOnlineCount);
+                            if (objOnlineCount != null)
+                                intOnlineCount = Convert.ToInt32(objOnlineCount.ToString());
+                            if (intOnlineCount > 0)
                             {
-                                string sqlhytwo = "SELECT COUNT(*) FROM MR_ON_LINE_COMMIT WHERE PATIENT_ID='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' AND VISIT_ID= " + dr["VISIT_ID"].ToString();
-                                int intcounttwo = 0;
-                                object objtwo = DALUse.GetSingle(sqlhytwo);
-                                if (objtwo != null)
-                                    intcounttwo = Convert.ToInt32(objtwo.ToString());
-                                string commm = string.Empty;
-                                if (intcounttwo == 0)
+                                string sqlCommitCount = "SELECT COUNT(*) FROM MR_ON_LINE_COMMIT WHERE PATIENT_ID='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' AND VISIT_ID= " + dr["VISIT_ID"].ToString();
+                                int intCommitCount = 0;
+                                object objCommitCount = DALUse.GetSingle(sqlCommitCount);
+                                if (objCommitCount != null)
+                                    intCommitCount = Convert.ToInt32(objCommitCount.ToString());
+                                string sqlMove = string.Empty;
+                                if (intCommitCount == 0)
                                 {
-                                    commm = "insert into mr_on_line_commit select * from mr_on_line where patient_id='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id= " + dr["VISIT_ID"].ToString();
-                                    DALUse.ExecuteSql(commm);
+                                    sqlMove = "insert into mr_on_line_commit select * from mr_on_line where patient_id='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id= " + dr["VISIT_ID"].ToString();
+                                    DALUse.ExecuteSql(sqlMove);
                                 }
-                                commm = "DELETE FROM MR_ON_LINE where patient_id='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id= " + dr["VISIT_ID"].ToString();
-                                DALUse.ExecuteSql(commm);
+                                sqlMove = "DELETE FROM MR_ON_LINE where patient_id='" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id= " + dr["VISIT_ID"].ToString();
+                                DALUse.ExecuteSql(sqlMove);
                             }
-                            TimeSpan t1 = EmrSysPubFunction.getServerNow().Subtract(Convert.ToDateTime(dr["DISCHARGE_DATE_TIME"].ToString()));
-                            string AA = string.Empty;
-                            AA = t1.Days.ToString();
+                            TimeSpan tsSinceDischarge = EmrSysPubFunction.getServerNow().Subtract(Convert.ToDateTime(dr["DISCHARGE_DATE_TIME"].ToString()));
                             string updateSql = string.Empty;
                             if (dr["PAGER_MR_FIRSTRECEIVE_TIME"] == DBNull.Value)
                             {
                                 if (dbType.ToUpper() == "SQLSERVER")
                                 {
                                     updateSql = "UPDATE  PAT_VISIT SET mr_doctor_part_status=3,mr_nurse_part_status=3,MR_BACK_MAN='" + EscapeSql(EmrSysPubVar.getOperator()) + "', MR_BACK_DATE_TIME = '" + DateTime.Now.ToShortDateString() +
-                                "',PAPER_MR_RECEIVE_OPER_DATE= '" + EmrSysPubFunction.getServerNow().ToShortDateString() + "',PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getOperator()) + "',PAPER_MR_OFFSET_DAYS = " + t1.Days.ToString() +
+                                "',PAPER_MR_RECEIVE_OPER_DATE= '" + EmrSysPubFunction.getServerNow().ToShortDateString() + "',PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getOperator()) + "',PAPER_MR_OFFSET_DAYS = " + tsSinceDischarge.Days.ToString() +
                                 ",  PAGER_MR_FIRSTRECEIVE_TIME= '" + EmrSysPubFunction.getServerNow().ToString() + "', PAPER_MR_FIRSTOFFSET_DAYS= " + EmrSysPubFunction.GetBetweenDays(Convert.ToDateTime(dr["DISCHARGE_DATE_TIME"].ToString()), EmrSysPubFunction.getServerNow()).ToString() + ", CATALOGER='" + EscapeSql(EmrSysPubVar.getOperator()) + "',CATALOG_DATE =  '" + EmrSysPubFunction.getServerNow().ToShortDateString() +
                                 "',PAPER_MR_RECEIVE_DATE='" + EmrSysPubFunction.getServerNow().ToShortDateString() + "',PAPER_MR_RECEIVER='" + EscapeSql(EmrSysPubVar.getOperator()) +
                                 "' where patient_id = '" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id = '" + EscapeSql(dr["VISIT_ID"].ToString()) + "' ";
@@ -322,7 +316,7 @@ namespace ELBEREX.EMREdit
                                 else if (dbType.ToUpper() == "ORACLE" || dbType.ToUpper() == "OLEDB")
                                 {
                                     updateSql = "UPDATE  PAT_VISIT SET mr_doctor_part_status=3,mr_nurse_part_status=3,MR_BACK_MAN='" + EscapeSql(EmrSysPubVar.getOperator()) + "', MR_BACK_DATE_TIME = TO_DATE('" + DateTime.Now.ToShortDateString() +
-                                "','YYYY-MM-DD'),PAPER_MR_RECEIVE_OPER_DATE= TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString() + "','YYYY-MM-DD'),PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getOperator()) + "',PAPER_MR_OFFSET_DAYS = " + t1.Days.ToString() +
+                                "','YYYY-MM-DD'),PAPER_MR_RECEIVE_OPER_DATE= TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString() + "','YYYY-MM-DD'),PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getOperator()) + "',PAPER_MR_OFFSET_DAYS = " + tsSinceDischarge.Days.ToString() +
                                 ",  PAGER_MR_FIRSTRECEIVE_TIME= to_date('" + EmrSysPubFunction.getServerNow().ToString() + "','YYYY-MM-DD HH24:MI:SS'), PAPER_MR_FIRSTOFFSET_DAYS= " + EmrSysPubFunction.GetBetweenDays(Convert.ToDateTime(dr["DISCHARGE_DATE_TIME"].ToString()), EmrSysPubFunction.getServerNow()).ToString() + ", CATALOGER='" + EscapeSql(EmrSysPubVar.getOperator()) + "',CATALOG_DATE =  TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString() +
                                 "','YYYY-MM-DD'),PAPER_MR_RECEIVE_DATE=TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString() + "','YYYY-MM-DD'),PAPER_MR_RECEIVER='" + EscapeSql(EmrSysPubVar.getOperator()) +
                                 "' where patient_id = '" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id = '" + EscapeSql(dr["VISIT_ID"].ToString()) + "' ";
@@ -333,7 +327,7 @@ namespace ELBEREX.EMREdit
                                 if (dbType.ToUpper() == "SQLSERVER")
                                 {
                                     updateSql = "UPDATE  PAT_VISIT SET mr_doctor_part_status=3,mr_nurse_part_status=3,MR_BACK_MAN='" + EscapeSql(EmrSysPubVar.getOperator()) + "', MR_BACK_DATE_TIME = '" + DateTime.Now.ToShortDateString() +
-                               "',PAPER_MR_RECEIVE_OPER_DATE= '" + DateTime.Now.ToShortDateString() + "',PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getDbUser()) + "',PAPER_MR_OFFSET_DAYS = " + t1.Days.ToString() +
+                               "',PAPER_MR_RECEIVE_OPER_DATE= '" + DateTime.Now.ToShortDateString() + "',PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getDbUser()) + "',PAPER_MR_OFFSET_DAYS = " + tsSinceDischarge.Days.ToString() +
                                ", CATALOGER='" + EscapeSql(EmrSysPubVar.getOperator()) + "',CATALOG_DATE =  '" + EmrSysPubFunction.getServerNow().ToShortDateString() +
                                "',PAPER_MR_RECEIVE_DATE='" + EmrSysPubFunction.getServerNow().ToShortDateString() + "',PAPER_MR_RECEIVER='" + EscapeSql(EmrSysPubVar.getOperator()) +
                                "' where patient_id = '" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id = '" + EscapeSql(dr["VISIT_ID"].ToString()) + "' ";
@@ -341,7 +335,7 @@ namespace ELBEREX.EMREdit
                                 else if (dbType.ToUpper() == "ORACLE" || dbType.ToUpper() == "OLEDB")
                                 {
                                     updateSql = "UPDATE  PAT_VISIT SET mr_doctor_part_status=3,mr_nurse_part_status=3,MR_BACK_MAN='" + EscapeSql(EmrSysPubVar.getOperator()) + "', MR_BACK_DATE_TIME = TO_DATE('" + DateTime.Now.ToShortDateString() +
-                                "','YYYY-MM-DD'),PAPER_MR_RECEIVE_OPER_DATE= TO_DATE('" + DateTime.Now.ToShortDateString() + "','YYYY-MM-DD'),PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getDbUser()) + "',PAPER_MR_OFFSET_DAYS = " + t1.Days.ToString() +
+                                "','YYYY-MM-DD'),PAPER_MR_RECEIVE_OPER_DATE= TO_DATE('" + DateTime.Now.ToShortDateString() + "','YYYY-MM-DD'),PAPER_MR_RETURNER = '" + EscapeSql(EmrSysPubVar.getDbUser()) + "',PAPER_MR_OFFSET_DAYS = " + tsSinceDischarge.Days.ToString() +
                                 ", CATALOGER='" + EscapeSql(EmrSysPubVar.getOperator()) + "',CATALOG_DATE =  TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString() +
                                 "','YYYY-MM-DD'),PAPER_MR_RECEIVE_DATE=TO_DATE('" + EmrSysPubFunction.getServerNow().ToShortDateString() + "','YYYY-MM-DD'),PAPER_MR_RECEIVER='" + EscapeSql(EmrSysPubVar.getOperator()) +
                                 "' where patient_id = '" + EscapeSql(dr["PATIENT_ID"].ToString()) + "' and visit_id = '" + EscapeSql(dr["VISIT_ID"].ToString()) + "' ";
@@ -353,9 +347,8 @@ namespace ELBEREX.EMREdit
                                 j++;
                                 this.progressBar1.Value = j;
                             }
-                            catch (Exception ex)
+                            catch (Exception)
                             {
-                                ex.ToString();
                             }
                         }
 
@@ -393,9 +386,7 @@ namespace ELBEREX.EMREdit
                     "left join mr_file_index_callback b on a.patient_id = b.patient_id and a.visit_id = b.visit_id " +
                     " where  b.approve_date_time <= to_date('" + EscapeSql(strTimeEnd) + " 23:59:59','YYYY-MM-DD HH24:MI:SS') and a.PAPER_MR_RECEIVE_DATE is null AND DISCHARGE_DATE_TIME IS NOT NULL" ;
             }
-            DataSet Ds = DALUse.Query(strSql);
-
-            return Ds;
+            return DALUse.Query(strSql);
         }
         /// <summary>
         /// ClientConnectType, read when the form is created; every dbType branch depends on it.
