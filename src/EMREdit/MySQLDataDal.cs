@@ -78,8 +78,7 @@ namespace  ELBEREX.EMREdit
                         + " WHERE a.PATIENT_ID=b.PATIENT_ID AND "
                         + " a.PATIENT_ID='" + EscapeSql(strPatientID) + "' ";
 
-                DataSet ds = new DataSet();
-                ds = DALUse.Query(strSQL);
+                DataSet ds = DALUse.Query(strSQL);
                 if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                 {
                     strCardID = ds.Tables[0].Rows[0]["INP_NO"].ToString();
@@ -102,7 +101,6 @@ namespace  ELBEREX.EMREdit
             catch (Exception ex)
             {
                 Log.WriteLog(ex, ex.Message);
-                string strError = ex.ToString();
                 return dst;
             }
 
@@ -135,7 +133,6 @@ namespace  ELBEREX.EMREdit
             catch (Exception ex)
             {
                 Log.WriteLog(ex, ex.Message);
-                string strError = ex.ToString();
                 return dstemp;
             }
 

@@ -272,8 +272,7 @@ namespace ELBEREX.EMREdit
                 }
             }
 
-            DataSet ds = new DataSet();
-            ds = EmrSysWebservices.EmrSysWebservicesUse.myEmrGetExamMaster(m_CurPatientID + "@" + strDateTime, m_CurVisitID);
+            DataSet ds = EmrSysWebservices.EmrSysWebservicesUse.myEmrGetExamMaster(m_CurPatientID + "@" + strDateTime, m_CurVisitID);
             if (ds != null)
             {
                 if (ds.Tables.Count > 0) gcExam.DataSource = ds.Tables[0];
@@ -285,10 +284,9 @@ namespace ELBEREX.EMREdit
             DataRow dr = gvExam.GetDataRow(gvExam.FocusedRowHandle);
             txtReport.Text = "";
 
-            DataSet ds = new DataSet();
             if (dr != null && dr["EXAM_NO"] != System.DBNull.Value)
             {
-                ds = EmrSysWebservices.EmrSysWebservicesUse.myEmrGetExamReport(dr["EXAM_NO"].ToString());
+                DataSet ds = EmrSysWebservices.EmrSysWebservicesUse.myEmrGetExamReport(dr["EXAM_NO"].ToString());
                 if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                 {
                     txtReport.Text = ds.Tables[0].Rows[0]["REPORT_TXT"].ToString();

@@ -182,7 +182,7 @@ namespace ELBEREX.EMREdit
                     if (ds.Tables[0].Rows.Count > 0)
                     {                     
                         string strSql = string.Empty;
-                        string strConn2 = string.Empty;
+                        string strConditions = string.Empty;
                         int i = 1;
                         bool bSaved = true;
                         foreach (DataRow row in ds.Tables[0].Rows)
@@ -200,19 +200,18 @@ namespace ELBEREX.EMREdit
                             }
                             if (i == 1)
                             {
-                                strConn2 = " (A.PATIENT_ID = '" + SqlText(row["PATIENT_ID"].ToString()) + "' AND A.VISIT_ID = '" + SqlText(row["VISIT_ID"].ToString()) + "' AND B.FILE_NO = '" + SqlText(row["FILE_NO"].ToString()) + "' AND B.ELEM_NO = '" + SqlText(row["ELEM_NO"].ToString()) + "') ";
+                                strConditions = " (A.PATIENT_ID = '" + SqlText(row["PATIENT_ID"].ToString()) + "' AND A.VISIT_ID = '" + SqlText(row["VISIT_ID"].ToString()) + "' AND B.FILE_NO = '" + SqlText(row["FILE_NO"].ToString()) + "' AND B.ELEM_NO = '" + SqlText(row["ELEM_NO"].ToString()) + "') ";
                             }
                             else
                             {
-                                strConn2 = strConn2 + " OR (A.PATIENT_ID = '" + SqlText(row["PATIENT_ID"].ToString()) + "' AND A.VISIT_ID = '" + SqlText(row["VISIT_ID"].ToString()) + "' AND B.FILE_NO = '" + SqlText(row["FILE_NO"].ToString()) + "' AND B.ELEM_NO = '" + SqlText(row["ELEM_NO"].ToString()) + "') ";
+                                strConditions = strConditions + " OR (A.PATIENT_ID = '" + SqlText(row["PATIENT_ID"].ToString()) + "' AND A.VISIT_ID = '" + SqlText(row["VISIT_ID"].ToString()) + "' AND B.FILE_NO = '" + SqlText(row["FILE_NO"].ToString()) + "' AND B.ELEM_NO = '" + SqlText(row["ELEM_NO"].ToString()) + "') ";
                             }
 
                             i++;
                         }
                         if (bSaved) MessageBox.Show("保存成功");
                         textEdit1.Text = "";
-                        string strSql2 = string.Empty;
-                        strSql2 = "SELECT D.NAME,A.BED_LABEL";
+                        string strSql2 = "SELECT D.NAME,A.BED_LABEL";
                         strSql2 += "      ,A.PATIENT_ID";
                         strSql2 += "      ,A.VISIT_ID";
                         strSql2 += "      ,A.FILE_NO";
@@ -231,7 +230,7 @@ namespace ELBEREX.EMREdit
                         strSql2 += "  LEFT JOIN PAT_MASTER_INDEX D";
                         strSql2 += "  ON A.PATIENT_ID = D.PATIENT_ID ";
                         strSql2 += "  WHERE B.ELEM_NAME LIKE 'ZDY%'";
-                        strSql2 += " AND (" + strConn2 + ")";
+                        strSql2 += " AND (" + strConditions + ")";
                         ds.Clear();
                         try
                         {
