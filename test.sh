@@ -8,11 +8,12 @@ dotnet build -c Release tests/ELBEREX.Emr.Tests.csproj -nologo -v q
 export LANG=zh_CN.UTF-8 MONO_IOMAP=all PATH="$PWD/kit:$PATH"
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 cd kit
-# Xvfb writes its display number to fd 3 once it takes connections.
+# Xvfb writes its display number to fd 3 once it takes connections; -noreset keeps it from
+# refusing clients while it resets after one leaves.
 rm -f display
-Xvfb -displayfd 3 -screen 0 1280x1024x24 -nolisten tcp 3>display 2>/dev/null &
+Xvfb -displayfd 3 -screen 0 1280x1024x24 -nolisten tcp -noreset 3>display 2>/dev/null &
 xvfb=$!
-trap 'kill $xvfb' EXIT
+trap 'kill $xvfb; wait $xvfb' EXIT
 until [ -s display ]; do kill -0 $xvfb; sleep 0.1; done
 export DISPLAY=:$(cat display)
 # A native crash ends mono at once instead of hanging in its crash reporter. Mono's libgdiplus
